@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class GoldLable : MonoBehaviour {
+	public UILabel label;
+	// Use this for initialization
+	void Start () 
+	{
+	}
+	
+	
+	void FixedUpdate () 
+	{
+		label.text = string.Empty + MainInfro.GoldNumber;
+		}
+	}
