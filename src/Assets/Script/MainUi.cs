@@ -93,14 +93,17 @@ public class MainUi :MonoBehaviour {
         if (MainInfro.whatPlayer.Equals("warrior"))
         {
             player = (GameObject)Resources.Load("warrior");
+            MainInfro.SuperLv = MainValue.INFO_WARRIOR_SUPERMAX;
         }
         else if (MainInfro.whatPlayer.Equals("acher"))
         {
             player = (GameObject)Resources.Load("ahcer");
+            MainInfro.SuperLv = MainValue.INFO_ACHER_SUPERMAX;
         }
         else if (MainInfro.whatPlayer.Equals("magic"))
         {
             player = (GameObject)Resources.Load("mgic");
+            MainInfro.SuperLv = MainValue.INFO_MAGIC_SUPERMAX;
         }
         player = (GameObject)Instantiate(player, new Vector3(-3.14f, -0.517f, 0), player.transform.rotation);
 

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Vectrosity;
 
 public class MainSc03 : MonoBehaviour {
 	private float FarAway=-1;

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Vectrosity;
 
 public class MainSc04 : MonoBehaviour {
 	private float FarAway=-1;

@@ -72,6 +72,12 @@ public class MainInfro : MonoBehaviour {
 		LV_WARRIOR = PlayerPrefs.GetInt("warrior",1);
 		LV_ACHER = PlayerPrefs.GetInt("acher",0);
 		GoldNumber = PlayerPrefs.GetInt(MainValue.PREGOLD,0);
+		AtkLv = PlayerPrefs.GetInt(MainValue.PREATK,0);
+		DefLv = PlayerPrefs.GetInt(MainValue.PREDEF,0);
+		SpeedLv = PlayerPrefs.GetInt(MainValue.PRESPEED,0);
+		Boom = PlayerPrefs.GetInt(MainValue.PREBOOM,0);
+		ItemLv = PlayerPrefs.GetInt(MainValue.PREITEM,0);
+		HPMAX = PlayerPrefs.GetFloat(MainValue.PREHP,10f);
 		defen_number = PlayerPrefs.GetInt(MainValue.PREDEFEN,2);
 		skillban_number = PlayerPrefs.GetInt(MainValue.PRESKILLBAN,2);
 		dargon_number= PlayerPrefs.GetInt(MainValue.PREDARGON,2);
