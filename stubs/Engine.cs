@@ -168,10 +168,11 @@ namespace UnityEngine
 			if (Deliver(go, method, args, broadcast) == 0) Debug.LogError("SendMessage " + method + " has no receiver!");
 		}
 
-		// Visibility, trigger and collision messages: to every component, enabled or not, with no error when none takes it.
+		// Messages reach every component of an active object, enabled or not; none for an inactive one.
 		public static int Deliver(GameObject go, string method, object[] args, bool broadcast)
 		{
 			int n = 0;
+			if (!go.activeInHierarchy) return 0;
 			foreach (Component c in go.components.ToArray()) if (!c.destroyed && Invoke(c, method, args)) n++;
 			if (broadcast) foreach (Transform t in go.transform.children.ToArray()) if (t.gameObject.activeInHierarchy) n += Deliver(t.gameObject, method, args, true);
 			return n;

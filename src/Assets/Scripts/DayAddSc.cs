@@ -47,7 +47,7 @@ public class DayAddSc : MonoBehaviour
 		
 		if(nowDay-oldDay==1)
 		{
-			cDay+=1;
+			cDay=cDay%7+1;
 		}
 		if(nowDay-oldDay>1)
 		{
