@@ -1,12 +1,16 @@
 // The start: does Unity's part. It registers the scenes and prefabs, loads level 0 and runs the commands
 // read from standard input: frames N, click NAME, key NAME [N], touch X Y [N], show NAME, quit.
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 
 public static class Host
 {
+	static Dictionary<FieldInfo, object> firstValues;
+
 	public static void Main()
 	{
 		Start();
@@ -15,7 +19,8 @@ public static class Host
 			if (!Command(line)) break;
 	}
 
-	// A new start: the engine's clock, input and scenes anew, the save read again from its file, level 0 loaded.
+	// A new start: the engine's clock and input anew, the save read again from its file, the game's static fields
+	// back to their first values (as a new process has them), level 0 loaded.
 	public static void Start()
 	{
 		Engine.quit = false;
@@ -26,6 +31,15 @@ public static class Host
 		Input.touches = new Touch[0];
 		Input.held.Clear();
 		PlayerPrefs.Reload();
+		if (firstValues == null)
+		{
+			firstValues = new Dictionary<FieldInfo, object>();
+			foreach (Type t in typeof(MainInfro).Assembly.GetTypes())
+				if (!t.ContainsGenericParameters)
+					foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+						if (!f.IsLiteral && !f.IsInitOnly) firstValues[f] = f.GetValue(null);
+		}
+		foreach (var first in firstValues) first.Key.SetValue(null, first.Value is Array ? ((Array)first.Value).Clone() : first.Value);
 		Engine.scenes.Clear();
 		Engine.scenes[0] = Menu.Build;
 		for (int level = 1; level <= 4; level++) Engine.scenes[level] = Run.Build;

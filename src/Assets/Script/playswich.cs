@@ -51,7 +51,7 @@ public class playswich : MonoBehaviour {
             MainInfro.whatPlayer = "magic";
         }
         swichPlayer(MainInfro.whatPlayer);
-        PlayerPrefs.SetString(MainValue.PREPLAY, "warrior");
+        PlayerPrefs.SetString(MainValue.PREPLAY, MainInfro.whatPlayer);
         InitState();
         Main.FlashImage();
     }
@@ -73,7 +73,7 @@ public class playswich : MonoBehaviour {
             MainInfro.whatPlayer = "warrior";
         }
         swichPlayer(MainInfro.whatPlayer);
-        PlayerPrefs.SetString(MainValue.PREPLAY, "acher");
+        PlayerPrefs.SetString(MainValue.PREPLAY, MainInfro.whatPlayer);
         InitState();
         Main.FlashImage();
     }
@@ -89,7 +89,7 @@ public class playswich : MonoBehaviour {
             MainInfro.whatPlayer = "acher";
         }
         swichPlayer(MainInfro.whatPlayer);
-        PlayerPrefs.SetString(MainValue.PREPLAY, "magic");
+        PlayerPrefs.SetString(MainValue.PREPLAY, MainInfro.whatPlayer);
         InitState();
         Main.FlashImage();
     }

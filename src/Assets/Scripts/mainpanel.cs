@@ -467,7 +467,8 @@ public class mainpanel : MonoBehaviour {
 			
 			MainInfro.CryNumber -= MainInfro.CrySub;
 			MainInfro.GoldNumber += MainInfro.GoldAdd;
-			
+			PlayerPrefs.SetInt(MainValue.PREGOLD, MainInfro.GoldNumber);
+			PlayerPrefs.SetInt(MainValue.PRECRY, MainInfro.CryNumber);
 			flashGold ();
 		} else {
 			
@@ -761,7 +762,7 @@ public class mainpanel : MonoBehaviour {
 			PlayerPrefs.SetInt(MainValue.ISFIRST,2);
 			
 			First_Label.color = Color.gray;
-			
+			flashItem ();
 		}
 		
 	}
@@ -778,7 +779,7 @@ public class mainpanel : MonoBehaviour {
 			
 			PlayerPrefs.SetInt(MainValue.HEART_NUMBER,5);
 			PlayerPrefs.SetInt(MainValue.PRECRY, MainInfro.CryNumber);
-			
+			flashGold ();
 		}
 	}
 	
@@ -792,6 +793,7 @@ public class mainpanel : MonoBehaviour {
 			PlayerPrefs.SetInt(MainValue.HEART_NUMBER,5);
 			PlayerPrefs.SetInt(MainValue.PRECRY, MainInfro.CryNumber);
 			PlayerPrefs.SetInt(MainValue.HEART_INFINITE,1);
+			flashGold ();
 		}
 		
 	}
