@@ -48,6 +48,8 @@ namespace UnityEngine
 		{
 			foreach (GameObject go in objects.ToArray()) if (go.transform.parent == null) DestroyNow(go);
 			objects.Clear();
+			pendingLevel = -1;
+			loading = null;
 			routines.Clear();
 			invokes.Clear();
 			destroys.Clear();

@@ -122,7 +122,7 @@ public class MainUi :MonoBehaviour {
         if (MainInfro.is_New_Player < 6)
         {
             Help.SetActive(true);
-            Help.SendMessage("SetStep");
+            Help.SendMessage("SetStep", 0);
         }
         else
         {

@@ -150,7 +150,7 @@ public class Act_Sc : MonoBehaviour {
                     psc.PlaySuperMusic(1);
                 }
             }
-            if(psc.name.Equals("Mg")){
+            if(psc.Pname.Equals("Mg")){
                 if (isSkill == true)
                 {
                     MainUi.comtime++;
@@ -182,7 +182,7 @@ public class Act_Sc : MonoBehaviour {
                     Player_Sc.Action = Player_Sc.AC_DART;
                     ActSkillAction(0);
                 }
-            }else if(psc.name.Equals("Ac")){
+            }else if(psc.Pname.Equals("Ac")){
                 if (isSkill == true)
                 {
                     MainUi.comtime++;
