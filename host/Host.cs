@@ -23,6 +23,7 @@ public static class Host
 	// back to their first values (as a new process has them), level 0 loaded.
 	public static void Start()
 	{
+		Engine.Clear();
 		Engine.quit = false;
 		Engine.errors = 0;
 		Time.timeScale = 1;

@@ -46,6 +46,14 @@ namespace UnityEngine
 
 		public static void Load(int level)
 		{
+			Clear();
+			Application.loadedLevel = level;
+			Build(scenes[level]);
+		}
+
+		// Destroys the scene (each OnDestroy runs) and drops its routines, invokes and pending loads.
+		public static void Clear()
+		{
 			foreach (GameObject go in objects.ToArray()) if (go.transform.parent == null) DestroyNow(go);
 			objects.Clear();
 			pendingLevel = -1;
@@ -53,8 +61,6 @@ namespace UnityEngine
 			routines.Clear();
 			invokes.Clear();
 			destroys.Clear();
-			Application.loadedLevel = level;
-			Build(scenes[level]);
 		}
 
 		public static void Step()

@@ -81,14 +81,15 @@ namespace UnityEngine
 	public static class PlayerPrefs
 	{
 		static Dictionary<string, string> values;
+		static string path;
 
-		static string FilePath { get { return Environment.GetEnvironmentVariable("PLAYERPREFS") ?? "playerprefs.txt"; } }
-
+		// The save is read from and written to the file that PLAYERPREFS named at the last Reload.
 		public static void Reload()
 		{
+			path = Environment.GetEnvironmentVariable("PLAYERPREFS") ?? "playerprefs.txt";
 			values = new Dictionary<string, string>();
-			if (File.Exists(FilePath))
-				foreach (string line in File.ReadAllLines(FilePath))
+			if (File.Exists(path))
+				foreach (string line in File.ReadAllLines(path))
 				{
 					int eq = line.IndexOf('=');
 					if (eq > 0) values[line.Substring(0, eq)] = line.Substring(eq + 1);
@@ -108,7 +109,7 @@ namespace UnityEngine
 			values[key] = value;
 			List<string> lines = new List<string>();
 			foreach (var pair in values) lines.Add(pair.Key + "=" + pair.Value);
-			File.WriteAllLines(FilePath, lines);
+			File.WriteAllLines(path, lines);
 		}
 
 		public static int GetInt(string key) { return GetInt(key, 0); }

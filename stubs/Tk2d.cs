@@ -57,8 +57,10 @@ public class tk2dAnimatedSprite : tk2dSprite
 	public AnimationCompleteDelegate animationCompleteDelegate;
 	public AnimationEventDelegate animationEventDelegate;
 	public string defaultClip = "default";
+	public bool playAutomatically;
 	tk2dSpriteAnimationClip.Playing playing;
 
+	void Start() { if (playAutomatically) Play(); }
 	public void Play() { Play(defaultClip); }
 	public void Play(string name) { playing = new tk2dSpriteAnimationClip.Playing { clip = new tk2dSpriteAnimationClip { name = name } }; }
 

@@ -14,6 +14,7 @@ public class BeginButton : MonoBehaviour {
 		{
 			bigmap.SetActive(true);
 			menu.SetActive(false);
+			MainInfro.BackSence=1;
 		}
 	}
 

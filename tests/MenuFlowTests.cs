@@ -1,0 +1,302 @@
+using System;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class MenuFlowTests
+{
+	static string Today { get { return "OldDay=" + DateTime.Now.DayOfYear; } }
+
+	// A saved time as the scripts write it: seconds from now, in their int
+	static string In(string key, int seconds) { return key + "=" + (int)(DateTime.Now.AddSeconds(seconds).Ticks / 10000000); }
+
+	static string Text(string name) { return Host.Find(name).GetComponent<UILabel>().text; }
+
+	static UISprite Sprite(string name) { return Host.Find(name).GetComponent<UISprite>(); }
+
+	static StringWriter Log() { var o = new StringWriter(); Console.SetOut(o); return o; }
+
+	// Runs the game until the named object shows (a minute of game time at most)
+	static void Until(string name)
+	{
+		Host.Frames(5);
+		for (int i = 0; i < 60 && !Host.Find(name).activeInHierarchy; i++) Host.Frames(60);
+	}
+
+	static void Title(params string[] save)
+	{
+		Game.Start(save.Concat(new[] { Today }).ToArray());
+		Host.Click("BeginButton");
+	}
+
+	[Fact]
+	public void M9_LevelSelectOpensChaptersAndLoadsALevel()
+	{
+		var o = Log();
+		Title("unlocknum=3", "customsour2=2");
+		Host.Click("Bu_Game_Begin");
+		Assert.Equal("Chapter One:North Forest", Text("CusTitle"));
+		Transform cub1 = Host.Find("cub1").transform;
+		Assert.Equal("2", cub1.Find("Num").GetComponent<UILabel>().text);
+		Assert.Equal("STAR_S_yes", cub1.Find("star2").GetComponent<UISprite>().spriteName);
+		Assert.Equal("bt_task_Closs", Sprite("cub3").spriteName);
+		Host.Click("Cright");
+		Assert.Equal("Chapter Two:The Sunset Hills", Text("CusTitle"));
+		Assert.False(cub1.Find("Num").gameObject.activeSelf);
+		Host.Click("cub0");
+		Assert.Contains("android: Pay 14", o.ToString());
+		Assert.Equal("3", Game.Saved("unlocknum"));
+		Host.Click("Cleft");
+		Host.Click("cub1");
+		Assert.Equal(2, MainInfro.Custom);
+		Host.Frames(1);
+		Assert.True(Sprite("Progress").fillAmount > 0.3f);
+		Host.Frames(2);
+		Assert.Equal(1, Application.loadedLevel);
+		Assert.Equal(0, Engine.errors);
+
+		// No life left: the lives panel instead
+		Title("preheartnumber=0", In("pretimeheart", 840));
+		Host.Click("Bu_Game_Begin");
+		Host.Click("cub0");
+		Assert.True(Host.Find("heartadd(Clone)").activeInHierarchy);
+		Host.Frames(5);
+		Assert.Equal(0, Application.loadedLevel);
+	}
+
+	[Fact]
+	public void M10_SurvivalUnlocksForCrystalsAndCountsDown()
+	{
+		Title("precry=40", "pregold=1000", In("pretimeshengcun", 3));
+		Assert.StartsWith("0:00:0", Text("La_Shengcun_Time"));
+		Host.Click("Bu_Shengcun");
+		Assert.Null(Game.Saved("shengcunlock"));
+		Host.Frames(240);
+		Assert.Equal("0:00:00", Text("La_Shengcun_Time"));
+		Host.Click("Bu_Crly");
+		Host.Click("Bu_Shengcun");
+		Assert.Equal("1", Game.Saved("shengcunlock"));
+		Assert.Equal("40", Game.Saved("precry"));
+		Assert.Equal(MainValue.MODE_SHENGCUN, MainInfro.GameModel);
+		Assert.True(Host.Find("Preload(Clone)").activeInHierarchy);
+
+		// The next start: unlocked, the timer ends with READY!
+		Host.Start();
+		Host.Click("BeginButton");
+		Host.Frames(240);
+		Assert.Equal("READY!", Text("La_Shengcun_Time"));
+		Assert.Equal(0, Engine.errors);
+	}
+
+	[Fact]
+	public void M11_HeroInfoFollowsTheHeroAndAPaidLevelUp()
+	{
+		Title("acher=2");
+		Host.Click("Bu_lvup_info");
+		Assert.Equal("Warrior", Text("Info_Play_name"));
+		Host.Click("Bu_Back_Menu");
+		Host.Click("Bu_main_left");
+		Host.Click("Bu_lvup_info");
+		Assert.Equal("Archer", Text("Info_Play_name"));
+		Assert.Equal(Color.black, Sprite("Info_Lv_s3").color);
+		Assert.Equal(1f / 3f, Sprite("Info_Skill_pross").fillAmount);
+		Host.Find("UI Root").SendMessage("PayGame", "<PAY_CODE_10>");
+		Assert.Equal("3", Game.Saved("acher"));
+		Assert.Equal(Color.white, Sprite("Info_Lv_s3").color);
+		Assert.Equal(2f / 3f, Sprite("Info_Skill_pross").fillAmount);
+
+		// A locked wizard opens no info panel
+		Host.Click("Bu_Back_Menu");
+		Host.Click("Bu_main_left");
+		Host.Click("Bu_lvup_info");
+		Assert.Equal("Wizard", Text("Info_Play_name"));
+		Assert.Equal(3000, Host.Find("InfoPanel").transform.localPosition.x);
+		Assert.Equal(0, Engine.errors);
+	}
+
+	[Fact]
+	public void M12_UpgradesCostGoldAndLastAcrossARestart()
+	{
+		Title("pregold=300");
+		Host.Click("Up_Drangon");
+		Host.Click("Up_Drangon");
+		Host.Frames(1);
+		Assert.Equal("3/12", Text("Up_Drangon_Lv"));
+		Assert.Equal("220", Text("Up_Drangon_Gold"));
+		Assert.Equal("70", Text("Skill_Gold"));
+		Host.Click("Up_Drangon");
+		Assert.True(Host.Find("SkillPay").activeSelf);
+		Assert.Equal(70, MainInfro.GoldNumber);
+
+		Host.Start();
+		Host.Click("BeginButton");
+		Assert.Equal(2, MainInfro.Boom);
+		Assert.Equal("3/12", Text("Up_Drangon_Lv"));
+		Assert.Equal(0, Engine.errors);
+	}
+
+	[Fact]
+	public void M13_ModeButtonsSetTheModeAndShowPreload()
+	{
+		Title();
+		Host.Click("Customs_Custom");
+		Assert.Equal(MainValue.MODE_RENWU, MainInfro.GameModel);
+		int first = MainInfro.Sence;
+		Assert.InRange(first, 1, 4);
+		Assert.True(Host.Find("Preload").activeInHierarchy);
+		Assert.False(Host.Click("Customs_Custom"));
+		Host.Click("Customs_Shengcun");
+		Assert.Equal(MainValue.MODE_SHENGCUN, MainInfro.GameModel);
+		Assert.NotEqual(first, MainInfro.Sence);
+		Host.Frames(3);
+		Assert.Equal(1, Application.loadedLevel);
+		Assert.Equal(0, Engine.errors);
+	}
+
+	[Fact]
+	public void M14_ResultsAfterARun()
+	{
+		// A task level run to its end: Continue, the results with stars and Next, then the next level
+		var o = Log();
+		Title("prehp=30");
+		Host.Click("Bu_Game_Begin");
+		Host.Click("cub0");
+		Until("GameOver_Conu");
+		Host.Click("GameOver_Conu");
+		Host.Frames(2);
+		Assert.Equal(-200, Host.Find("SucessObject").transform.localPosition.x);
+		Assert.Equal("Next", Text("Next_label"));
+		Assert.False(Host.Find("Sucess_La_faild").activeSelf);
+		Assert.Equal("+" + MainInfro.GoldAdd_Scour, Text("Sucess_La_GoldAdd"));
+		Assert.Equal(Game.Saved("customsour1") != null ? Color.white : Color.black, Sprite("Sucess_Renwu_s1").color);
+		Assert.Contains("android: SendWithStateInfo", o.ToString());
+		Host.Click("Next_Button");
+		Assert.Equal(2, MainInfro.Custom);
+
+		// Survival: dead, no crystals to revive, Back: the rank letter and Retry, a life spent; back to level select
+		Title("shengcunlock=1", "prehp=1");
+		Host.Click("Bu_Shengcun");
+		Until("GameOver_Back");
+		Host.Click("GameOver_Reft");
+		Assert.True(Host.Find("GameOver").activeSelf);
+		Host.Click("GameOver_Back");
+		Host.Frames(2);
+		Assert.Equal("d", Sprite("Sucess_Rank").spriteName);
+		Assert.Equal("Retry", Text("Next_label"));
+		Assert.Equal("4", Game.Saved("preheartnumber"));
+		Host.Click("Sucess_Button_back");
+		Assert.Equal(Vector3.zero, Host.Find("Custommenu").transform.localPosition);
+
+		// A task level lost: failed, Retry; Sucess_Button opens the hero info
+		Title("prehp=1");
+		Host.Click("Bu_Game_Begin");
+		Host.Click("cub0");
+		Until("GameOver_Back");
+		Host.Click("GameOver_Back");
+		Host.Frames(2);
+		Assert.True(Host.Find("Sucess_La_faild").activeSelf);
+		Assert.Equal("Retry", Text("Next_label"));
+		Host.Click("Sucess_Button");
+		Assert.Equal(0, Host.Find("InfoPanel").transform.localPosition.x);
+		Assert.Equal(0, Engine.errors);
+	}
+
+	[Fact]
+	public void M15_PaymentsReachEveryMenuReceiverAndTheFirstAddsTheGift()
+	{
+		var o = Log();
+		Title();
+		Host.Click("Bu_Heart");
+		Host.Click("HeartAdd_10");
+		Host.Click("HeartAdd_Back");
+		Host.Click("Bu_Game_Begin");
+		Host.Click("cub1");
+		Assert.Contains("android: Pay 1\n", o.ToString().Replace("\r", ""));
+		Assert.Contains("android: Pay 14", o.ToString());
+		Host.Click("Bu_cry_first");
+		Assert.Equal(2, MainInfro.defen_number);
+
+		GameObject root = Host.Find("UI Root");
+		root.SendMessage("PayGame", "<PAY_CODE_02>");
+		Assert.Equal("50", Text("Cry_Number"));
+		Assert.Equal("1", Game.Saved("isfirst"));
+		root.SendMessage("PayGame", "<PAY_CODE_14>");
+		Assert.Equal("40", Game.Saved("unlocknum"));
+		Assert.Equal("bt_task_Open", Sprite("cub1").spriteName);
+		root.SendMessage("PayGame", "<PAY_CODE_07>");
+		root.SendMessage("PayGame2", "magic");
+		Assert.Equal("1", Game.Saved("acher"));
+		Assert.Equal("1", Game.Saved("magic"));
+		root.SendMessage("PayGame", "<PAY_CODE_05>");
+		Assert.Equal("1", Game.Saved("shengcunlock"));
+
+		// The gift once
+		Host.Click("Bu_cry_first");
+		Host.Click("Bu_cry_first");
+		Assert.Equal(3, MainInfro.defen_number);
+		Assert.Equal("3", Game.Saved("preydargon"));
+
+		// In the run: GameItemBuy takes the shield, skill and dragon packs
+		Host.Click("cub0");
+		Host.Frames(5);
+		Host.Click("Bu_Puse");
+		root = Host.Find("UI Root");
+		foreach (string code in new[] { "06", "11", "12" }) root.SendMessage("PayGame", "<PAY_CODE_" + code + ">");
+		Assert.Equal("5", Text("Defen_Number"));
+		Assert.Equal("5", Text("Skill_Defen_Number"));
+		Assert.Equal("5", Game.Saved("preydargon"));
+		Assert.Equal(0, Engine.errors);
+	}
+
+	[Fact]
+	public void M16_MenuReportsItsEventsToAndroid()
+	{
+		var o = Log();
+		Title();
+		Host.Click("Bu_Gold");
+		Host.Click("Bu_music");
+		Host.Click("Bu_playswich");
+		Host.Click("Bu_Back_Menu");
+		Host.Click("Bu_Game_Begin");
+		Host.Click("cub0");
+		Host.Frames(5);
+		Host.Click("Bu_Puse");
+		Host.Click("Music_puse");
+		string log = o.ToString();
+		foreach (string e in new[] { "CharacterSelectScene", "AddCoinsBtn", "MusicBtn", "ShopBtn", "ShopScene", "StartBtn", "LevelSelectScene", "LoadingScene", "GameScene", "GamePauseBtn", "GamePauseScene", "MusicBtnPause" })
+			Assert.Contains("android: Send " + e + "\n", log.Replace("\r", ""));
+		Assert.DoesNotContain("AddSapphireBtn", log);
+	}
+
+	[Fact]
+	public void M17_TutorialHintsAttackThenJump()
+	{
+		Title("prenewplayer=0");
+		Host.Click("Bu_Game_Begin");
+		Host.Click("cub0");
+		Host.Frames(60);
+		Host.Key(KeyCode.Space, 1);
+		Assert.True(Host.Find("Help_Num1").activeInHierarchy);
+		Host.Key(KeyCode.W, 1);
+		Assert.True(Host.Find("Help_Num2").activeInHierarchy);
+		Host.Key(KeyCode.Space, 1);
+		Assert.True(Host.Find("Help_Num3").activeInHierarchy);
+		Assert.False(Host.Find("Help_Num2").activeInHierarchy);
+		Assert.Equal(2, MainInfro.is_New_Player);
+		Assert.Equal(0, Engine.errors);
+	}
+
+	[Fact]
+	public void L1_EquipmentFromTheExampleInventory()
+	{
+		Title();
+		InvEquipment eq = Host.Find("Equipment").GetComponent<InvEquipment>();
+		Assert.Equal(new[] { "Sword", "Shield" }, eq.equipped.Values.Select(i => i.baseItem.name).ToArray());
+		Assert.Null(Host.Find("Equipment").GetComponent<EquipItems>());
+		for (int i = 0; i < 30; i++) Host.Click("Bu_EquipRandom");
+		Assert.Equal(3, eq.equipped.Count);
+		Assert.All(eq.equipped, p => Assert.Equal(p.Key, p.Value.baseItem.slot));
+		Assert.Equal(0, Engine.errors);
+	}
+}
