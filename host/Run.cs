@@ -80,6 +80,7 @@ public static class Run
 			scale.TimeLimit = 0.2f;
 		}
 		tk2dAnimatedSprite star = Add<tk2dAnimatedSprite>(Obj("GoldStar", topRight));
+		star.playAutomatically = true;
 		BaseAnimo animo = Add<BaseAnimo>(star.gameObject);
 		animo.Anim = star;
 		animo.aud = Add<AudioSource>(star.gameObject);

@@ -7,7 +7,7 @@ using static Build;
 
 public static partial class Prefabs
 {
-	// Prefabs that the run's scripts hold only in inspector fields (MainSc_02.power, MainUi.SpeedUp, SkillButton.Dragon, the older builders' qianj).
+	// Prefabs that the run's scripts hold only in inspector fields (MainSc_02.power, MainUi.SpeedUp, SkillButton and playSkill's Dragon, Act_Sc's Dart and Bodon, the older builders' qianj and qianj_m).
 	public static readonly Dictionary<string, GameObject> Held = new Dictionary<string, GameObject>();
 
 	// mons0-mons10 by MainSc_02.GeyMonY: 0-4, 9, 10 walk on the ground, 5-8 fly.
@@ -31,7 +31,7 @@ public static partial class Prefabs
 		GameObject shan = Effect("ItemShan", 0.5f);
 		Add<PaoWuXian>(shan);
 		Engine.MakeTemplate(shan);
-		Held["SpeedUp"] = Sheet("SpeedUp");
+		Hold("SpeedUp", Sheet("SpeedUp"));
 
 		// Power orbs and coins.
 		GameObject orb = Prefab("Bhpower_1", Thing("Bhpower_1", 0.3f, 0.3f));
@@ -40,8 +40,7 @@ public static partial class Prefabs
 		bhpowerSc ps = Add<bhpowerSc>(power);
 		ps.bulefire = dead;
 		ps.firepower = Obj("firepower", power);
-		Engine.MakeTemplate(power);
-		Held["power"] = power;
+		Hold("power", power);
 		Add<goldSc>(Prefab("gold", Thing("gold", 0.25f, 0.25f)));
 
 		// Items an elite drops (CreatItem): DartitemSc.what 1 darts, 2 HP, 3 flight, 4 MP, 5 magnet.
@@ -59,14 +58,9 @@ public static partial class Prefabs
 		Add<jianSc>(Prefab("jian", Thing("jian", 0.4f, 0.15f)));
 		Add<jianqiSc>(Prefab("jianqi", Thing("jianqi", 0.5f, 0.8f)));
 		foreach (string name in new[] { "Sjian", "MgFire", "MgFireEx" }) Prefab(name, Shot(name, DartSc.What.Dart, dartBreak));
-		Held["Dart"] = Shot("Dart", DartSc.What.Dart, dartBreak);
-		Held["BoDon"] = Shot("BoDon", DartSc.What.Bodo, fireBoom);
-		Engine.MakeTemplate(Held["Dart"]);
-		Engine.MakeTemplate(Held["BoDon"]);
-		GameObject dragon = Thing("Dragon", 1.5f, 1f);
-		Add<DragonSc>(dragon);
-		Engine.MakeTemplate(dragon);
-		Held["Dragon"] = dragon;
+		Hold("Dart", Shot("Dart", DartSc.What.Dart, dartBreak));
+		Hold("BoDon", Shot("BoDon", DartSc.What.Bodo, fireBoom));
+		Add<DragonSc>(Hold("Dragon", Thing("Dragon", 1.5f, 1f)));
 
 		// The enemies' shots.
 		GameObject ci = Prefab("EN_ci", Thing("EN_ci", 0.3f, 0.3f));
@@ -108,7 +102,7 @@ public static partial class Prefabs
 			GameObject boss = Obj(bosses[i]);
 			tk2dAnimatedSprite mani = Add<tk2dAnimatedSprite>(boss);
 			Add<Renderer>(boss);
-			Box(boss, 1.2f, 1.2f, true);
+			Box(boss, 1.6f, 3f, true);
 			Component s = boss.AddComponent(bossScripts[i]);
 			Set(s, "Mani", mani);
 			Set(s, "fire", bossfire);
@@ -125,7 +119,7 @@ public static partial class Prefabs
 		for (int s = 0; s < 4; s++)
 		{
 			string dir = "sence" + (s + 2) + "/";
-			tk2dSpriteCollectionData data = new tk2dSpriteCollectionData { name = dir };
+			tk2dSpriteCollectionData data = new tk2dSpriteCollectionData { name = "sence" + (s + 2) };
 			float[] g = ground[s];
 			float top = s == 3 ? -0.23f : 0;
 			Tile(dir, "G_mi", data, g[0], 0, top);
@@ -143,17 +137,21 @@ public static partial class Prefabs
 			}
 		}
 
-		GameObject qianj = Obj("qianj");
+		// The older builders' scenery: QianSc drifts and goes behind the camera, QianSc_M goes off the view.
+		GameObject qianj = Hold("qianj", Obj("qianj"));
 		Add<tk2dSprite>(qianj);
 		Add<QianSc>(qianj);
-		Engine.MakeTemplate(qianj);
-		Held["qianj"] = qianj;
-		GameObject qianjM = Obj("qianj_m");
+		GameObject qianjM = Hold("qianj_m", Obj("qianj_m"));
 		Add<tk2dSprite>(qianjM);
 		Add<Renderer>(qianjM);
 		Add<QianSc_M>(qianjM);
-		Engine.MakeTemplate(qianjM);
-		Held["qianj_m"] = qianjM;
+	}
+
+	static GameObject Hold(string name, GameObject go)
+	{
+		Engine.MakeTemplate(go);
+		Held[name] = go;
+		return go;
 	}
 
 	// A placeholder sprite the camera sees, with a box (a trigger unless told).
@@ -185,7 +183,6 @@ public static partial class Prefabs
 		b.rawcount = 2;
 		b.colcount = 4;
 		b.fps = 8;
-		Engine.MakeTemplate(go);
 		return go;
 	}
 
