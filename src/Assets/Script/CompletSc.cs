@@ -45,6 +45,7 @@ public class CompletSc : MonoBehaviour {
 		else if (what == 4)
 		{
 			MainInfro.Rank = 4;
+			MainInfro.Old_Rank = 4;
 			ShowButton(false, true, false, false);
 		}
 		else
