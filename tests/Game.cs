@@ -19,4 +19,19 @@ public static class Game
 	}
 
 	public static string Saved(string key) { return PlayerPrefs.GetString(key, null); }
+
+	// The save's line that stands for a daily reward already taken today.
+	public static string Today { get { return "OldDay=" + DateTime.Now.DayOfYear; } }
+
+	// A saved clock value (the scripts' whole seconds of DateTime ticks) the given seconds from now.
+	public static string In(string key, int seconds) { return key + "=" + (int)(DateTime.Now.AddSeconds(seconds).Ticks / 10000000); }
+
+	public static string Text(string name) { return Host.Find(name).GetComponent<UILabel>().text; }
+
+	public static UISprite Sprite(string name) { return Host.Find(name).GetComponent<UISprite>(); }
+
+	// What the game prints from here on (the Android stand-in's calls among it).
+	public static StringWriter Log() { var o = new StringWriter(); Console.SetOut(o); return o; }
+
+	public static bool Shown(string name) { GameObject go = Host.Find(name); return go != null && go.activeInHierarchy; }
 }

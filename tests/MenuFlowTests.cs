@@ -3,20 +3,10 @@ using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static Game;
 
 public class MenuFlowTests
 {
-	static string Today { get { return "OldDay=" + DateTime.Now.DayOfYear; } }
-
-	// A saved time as the scripts write it: seconds from now, in their int
-	static string In(string key, int seconds) { return key + "=" + (int)(DateTime.Now.AddSeconds(seconds).Ticks / 10000000); }
-
-	static string Text(string name) { return Host.Find(name).GetComponent<UILabel>().text; }
-
-	static UISprite Sprite(string name) { return Host.Find(name).GetComponent<UISprite>(); }
-
-	static StringWriter Log() { var o = new StringWriter(); Console.SetOut(o); return o; }
-
 	// Runs the game until the named object shows (a minute of game time at most)
 	static void Until(string name)
 	{

@@ -2,17 +2,11 @@ using System;
 using System.IO;
 using UnityEngine;
 using Xunit;
+using static Game;
 
 public class MenuTests
 {
-	// A save already rewarded today: the menu opens on the main panel
-	static readonly string Today = "OldDay=" + DateTime.Now.DayOfYear;
-
-	static string Text(string name) { return Host.Find(name).GetComponent<UILabel>().text; }
-	static UISprite Sprite(string name) { return Host.Find(name).GetComponent<UISprite>(); }
 	static float X(string name) { return Host.Find(name).transform.localPosition.x; }
-	static bool Shown(string name) { GameObject go = Host.Find(name); return go != null && go.activeInHierarchy; }
-	static string Clock(int seconds) { return "pretimeheart=" + (int)(DateTime.Now.AddSeconds(seconds).Ticks / 10000000); }
 
 	[Fact]
 	public void M1_MainInfroLoadsTheSave()
@@ -203,15 +197,14 @@ public class MenuTests
 	[Fact]
 	public void M8_LivesComeBackAndAreBought()
 	{
-		Game.Start(Today, "preheartnumber=3", Clock(2), "precry=15");
+		Game.Start(Today, "preheartnumber=3", In("pretimeheart", 2), "precry=15");
 		Host.Click("BeginButton");
 		Assert.Equal(Color.black, Sprite("Top_Heart4").color);
 		Host.Frames(240);
 		Assert.Equal(Color.white, Sprite("Top_Heart4").color);
 		Assert.StartsWith("14:5", Text("Heart_Number"));
 		Assert.Equal("4", Game.Saved("preheartnumber"));
-		var o = new StringWriter();
-		Console.SetOut(o);
+		var o = Log();
 		Host.Click("Bu_Heart");
 		Host.Click("HeartAdd_50"); // 15 crystals: short
 		Assert.Contains("android: Pay 6", o.ToString());

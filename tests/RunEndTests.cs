@@ -5,19 +5,17 @@ using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static Game;
+using Object = UnityEngine.Object;
 
 public class RunEndTests
 {
-	static string Text(string name) { return Host.Find(name).GetComponent<UILabel>().text; }
-
-	static bool Shown(string name) { return Host.Find(name).activeInHierarchy; }
-
 	static GameObject Clone(string name) { return Host.Find(name + "(Clone)"); }
 
 	// From the title to a level, as a player goes: the clicks after BeginButton, then the frames of the load (the scene not yet started)
 	static void Level(string[] save, params string[] clicks)
 	{
-		Game.Start(save.Concat(new[] { "OldDay=" + DateTime.Now.DayOfYear }).ToArray());
+		Game.Start(save.Concat(new[] { Today }).ToArray());
 		Host.Click("BeginButton");
 		foreach (string c in clicks) Host.Click(c);
 		for (int i = 0; i < 10 && Application.loadedLevel != 1; i++) Host.Frames(1);
@@ -45,8 +43,7 @@ public class RunEndTests
 	[Fact]
 	public void R8_ShopInThePauseBuysWithCrystalsOrGold()
 	{
-		var o = new StringWriter();
-		Console.SetOut(o);
+		var o = Log();
 		Level(new[] { "precry=15", "pregold=1300" }, "Bu_Game_Begin", "cub0");
 		Host.Frames(1);
 		Host.Click("Bu_Puse");
@@ -221,7 +218,7 @@ public class RunEndTests
 	[Fact]
 	public void R13_HelpersDoTheirPart()
 	{
-		Game.Start("OldDay=" + DateTime.Now.DayOfYear, "pregold=5", "preyplay=magic", "magic=1");
+		Game.Start(Today, "pregold=5", "preyplay=magic", "magic=1");
 		Host.Click("BeginButton");
 		Assert.Equal("5", Text("Skill_Gold")); // GoldLable
 		Host.Click("Up_Act");
@@ -267,6 +264,10 @@ public class RunEndTests
 		Assert.InRange(cx - Host.Find("UpBackGround1").transform.position.x, -8.4f, 8.4f); // UpBackGround_Sc
 		Assert.True(Host.Find("Midsence1").transform.localPosition.x < 0); // MidSence_SC
 		Assert.DoesNotContain(Engine.objects, o => o && o.name.StartsWith("G_") && o.transform.position.x < cx - 8); // Grand_Logic
+		GameObject speed = (GameObject)Object.Instantiate(Prefabs.Held["SpeedUp"], Camera.main.transform.position, Quaternion.identity); // as MainUi lays it every 100 units
+		speed.transform.parent = Camera.main.transform;
+		Host.Frames(90);
+		Assert.True(speed == null); // BasePlay: played once while seen, then gone
 		Assert.Equal(0, Engine.errors);
 
 		// A new player's run: the Act button closes its hint

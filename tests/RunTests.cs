@@ -2,12 +2,11 @@ using System;
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static Game;
 using Object = UnityEngine.Object;
 
 public class RunTests
 {
-	static readonly string Today = "OldDay=" + DateTime.Now.DayOfYear;
-
 	// From the title through the level select into a level's run, as a player goes.
 	static GameObject Enter(string cub, params string[] save)
 	{
@@ -20,7 +19,6 @@ public class RunTests
 		return Host.Find("player");
 	}
 
-	static string Text(string name) { return Host.Find(name).GetComponent<UILabel>().text; }
 	static float Fill(string name) { return Host.Find(name).GetComponent<UISprite>().fillAmount; }
 	static int Count(string name) { return Engine.objects.Count(o => o && o.name == name); }
 	static int Killed() { return GameStatic.R_Ty + GameStatic.R_Lr + GameStatic.R_Yz; }
@@ -242,7 +240,10 @@ public class RunTests
 		Assert.Equal(10, MainUi.Hp);
 		Place("DartItem", 1, -1);
 		Until(() => MainUi.DartCount > 0, 120);
+		GameObject flash = Host.Find("ItemShan(Clone)");
+		float y = flash.transform.position.y;
 		Host.Frames(4);
+		Assert.True(flash.transform.position.y > y); // PaoWuXian: the pickup's flash rises on its arc
 		Assert.Equal("5", Text("La_Dart"));
 		Place("PowerItem", 1, -1);
 		Until(() => MainUi.MP >= 30, 120);
@@ -289,6 +290,8 @@ public class RunTests
 		Assert.True(Player_Sc.isFireRun);
 		Assert.Equal(1, Count("text_fever(Clone)"));
 		Assert.Equal(0.1f, Player_Sc.Pspeed);
+		GameObject buff = Host.Find("RunBuff");
+		Assert.True(buff.activeInHierarchy && buff.renderer.material.values.ContainsKey("_MainTex")); // ChongCi plays the run's buff
 		int hp = MainUi.Hp;
 		lr = Place("mons1", 3);
 		Until(() => ahead(lr) < -0.5f, 60);
