@@ -335,7 +335,7 @@ namespace UnityEngine
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
 					if (!f.IsPublic && f.GetCustomAttribute<SerializeField>() == null) continue;
-					if (typeof(Delegate).IsAssignableFrom(f.FieldType) || (f.Attributes & FieldAttributes.NotSerialized) != 0) continue;
+					if (typeof(Delegate).IsAssignableFrom(f.FieldType)) continue;
 					f.SetValue(to, Remap(f.GetValue(from), map));
 				}
 		}
