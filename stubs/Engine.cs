@@ -11,7 +11,7 @@ namespace UnityEngine
 	public static class Engine
 	{
 		internal class Call { public MonoBehaviour owner; public string method; public float at, rate; }
-		internal class Routine { public MonoBehaviour owner; public Stack<IEnumerator> stack = new Stack<IEnumerator>(); public object wait; public float until; public int frame; public bool done; }
+		internal class Routine { public MonoBehaviour owner; public IEnumerator routine; public AsyncOperation wait; public int frame; }
 
 		public static readonly Dictionary<int, Action> scenes = new Dictionary<int, Action>();
 		public static bool quit;
@@ -19,7 +19,7 @@ namespace UnityEngine
 		public static readonly List<GameObject> objects = new List<GameObject>();
 		internal static readonly List<Call> invokes = new List<Call>();
 		static readonly List<Routine> routines = new List<Routine>();
-		static readonly List<KeyValuePair<Object, float>> destroys = new List<KeyValuePair<Object, float>>();
+		static readonly List<Object> destroys = new List<Object>();
 		static readonly Dictionary<Type, Dictionary<string, MethodInfo>> methods = new Dictionary<Type, Dictionary<string, MethodInfo>>();
 		static bool building;
 		internal static int pendingLevel = -1;
@@ -188,43 +188,34 @@ namespace UnityEngine
 
 		internal static Coroutine StartRoutine(MonoBehaviour owner, IEnumerator e)
 		{
-			Routine r = new Routine { owner = owner };
-			r.stack.Push(e);
-			Advance(r);
-			if (!r.done) routines.Add(r);
-			return new Coroutine { routine = r };
+			Routine r = new Routine { owner = owner, routine = e };
+			if (Advance(r)) routines.Add(r);
+			return new Coroutine();
 		}
 
-		static void Advance(Routine r)
+		// Runs the coroutine to its next yield: null waits a frame, an AsyncOperation until it is done.
+		static bool Advance(Routine r)
 		{
-			while (r.stack.Count > 0)
+			try
 			{
-				IEnumerator top = r.stack.Peek();
-				bool more;
-				try { more = top.MoveNext(); }
-				catch (Exception e) { Debug.LogError(e.GetType().Name + ": " + e.Message + " in a coroutine of " + r.owner.GetType().Name); r.stack.Clear(); break; }
-				if (!more) { r.stack.Pop(); continue; }
-				if (top.Current is IEnumerator) { r.stack.Push((IEnumerator)top.Current); continue; }
-				r.wait = top.Current;
-				r.frame = Time.frameCount;
-				if (r.wait is WaitForSeconds) r.until = Time.time + ((WaitForSeconds)r.wait).seconds;
-				return;
+				if (!r.routine.MoveNext()) return false;
 			}
-			r.done = true;
+			catch (Exception e)
+			{
+				Debug.LogError(e.GetType().Name + ": " + e.Message + " in a coroutine of " + r.owner.GetType().Name);
+				return false;
+			}
+			r.wait = r.routine.Current as AsyncOperation;
+			r.frame = Time.frameCount;
+			return true;
 		}
 
 		static void RunRoutines()
 		{
 			foreach (Routine r in routines.ToArray())
 			{
-				if (r.owner.destroyed) { r.done = true; routines.Remove(r); continue; }
-				bool ready = r.wait is WaitForSeconds ? Time.time >= r.until
-					: r.wait is AsyncOperation ? ((AsyncOperation)r.wait).isDone
-					: r.wait is Coroutine ? ((Coroutine)r.wait).routine.done
-					: Time.frameCount > r.frame;
-				if (!ready) continue;
-				Advance(r);
-				if (r.done) routines.Remove(r);
+				bool ready = r.wait != null ? r.wait.isDone : Time.frameCount > r.frame;
+				if (r.owner.destroyed || ready && !Advance(r)) routines.Remove(r);
 			}
 		}
 
@@ -234,20 +225,20 @@ namespace UnityEngine
 			{
 				if (!invokes.Contains(i) || i.at > Time.time) continue;
 				if (i.owner.destroyed) { invokes.Remove(i); continue; }
-				if (i.rate < 0) invokes.Remove(i); else i.at += Math.Max(i.rate, Time.frameStep);
+				i.at += Math.Max(i.rate, Time.frameStep);
 				Invoke(i.owner, i.method, null);
 			}
 		}
 
-		internal static void Destroy(Object obj, float delay)
+		internal static void Destroy(Object obj)
 		{
-			if (!ReferenceEquals(obj, null)) destroys.Add(new KeyValuePair<Object, float>(obj, Time.time + delay));
+			if (!ReferenceEquals(obj, null)) destroys.Add(obj);
 		}
 
 		static void EndOfFrame()
 		{
-			foreach (var d in destroys.ToArray())
-				if (d.Value <= Time.time) { destroys.Remove(d); DestroyNow(d.Key); }
+			foreach (Object d in destroys.ToArray()) DestroyNow(d);
+			destroys.Clear();
 			objects.RemoveAll(go => go.destroyed);
 			if (loading != null && !loading.isDone && (loading.progress += 0.3f) >= 0.9f) { loading.progress = 0.9f; pendingLevel = loading.level; }
 			if (pendingLevel < 0) return;
@@ -363,16 +354,7 @@ namespace UnityEngine
 		}
 	}
 
-	public class Coroutine
-	{
-		internal Engine.Routine routine;
-	}
-
-	public class WaitForSeconds
-	{
-		internal float seconds;
-		public WaitForSeconds(float seconds) { this.seconds = seconds; }
-	}
+	public class Coroutine { }
 
 	public class AsyncOperation
 	{

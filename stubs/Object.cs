@@ -22,8 +22,7 @@ namespace UnityEngine
 
 		public static Object Instantiate(Object original) { return Engine.Copy(original, null, Quaternion.identity); }
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Engine.Copy(original, position, rotation); }
-		public static void Destroy(Object obj) { Engine.Destroy(obj, 0); }
-		public static void Destroy(Object obj, float t) { Engine.Destroy(obj, t); }
+		public static void Destroy(Object obj) { Engine.Destroy(obj); }
 	}
 
 	public sealed class GameObject : Object
@@ -87,9 +86,7 @@ namespace UnityEngine
 		public Collider collider { get { return GetComponent<Collider>(); } }
 		public Camera camera { get { return GetComponent<Camera>(); } }
 
-		public void SendMessage(string method) { Engine.Send(this, method, null, false); }
 		public void SendMessage(string method, object value) { Engine.Send(this, method, new[] { value }, false); }
-		public void BroadcastMessage(string method) { Engine.Send(this, method, null, true); }
 		public void BroadcastMessage(string method, object value) { Engine.Send(this, method, new[] { value }, true); }
 
 		public static GameObject Find(string name)
@@ -111,7 +108,6 @@ namespace UnityEngine
 		public Camera camera { get { return gameObject.camera; } }
 		public T GetComponent<T>() where T : class { return gameObject.GetComponent<T>(); }
 		public T GetComponentInChildren<T>() where T : class { return gameObject.GetComponentInChildren<T>(); }
-		public void SendMessage(string method) { gameObject.SendMessage(method); }
 		public void SendMessage(string method, object value) { gameObject.SendMessage(method, value); }
 		public void BroadcastMessage(string method, object value) { gameObject.BroadcastMessage(method, value); }
 	}
@@ -132,7 +128,6 @@ namespace UnityEngine
 	{
 		public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartRoutine(this, routine); }
 		public void InvokeRepeating(string method, float time, float rate) { Engine.invokes.Add(new Engine.Call { owner = this, method = method, at = Time.time + time, rate = rate }); }
-		public void Invoke(string method, float time) { InvokeRepeating(method, time, -1); }
 		public void CancelInvoke() { Engine.invokes.RemoveAll(i => i.owner == (object)this); }
 	}
 }

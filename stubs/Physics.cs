@@ -180,7 +180,6 @@ namespace UnityEngine
 		public bool isPlaying { get; private set; }
 		public void Play() { isPlaying = true; }
 		public void Pause() { isPlaying = false; }
-		public void Stop() { isPlaying = false; }
 		public void PlayOneShot(AudioClip c) { }
 	}
 
@@ -188,6 +187,5 @@ namespace UnityEngine
 	{
 		public bool isPlaying { get; private set; }
 		public void Play() { isPlaying = true; }
-		public void Stop() { isPlaying = false; }
 	}
 }

@@ -1,10 +1,9 @@
 // Stand-in for Unity's Transform: a hierarchy of local positions, rotations and scales.
-using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public class Transform : Component, IEnumerable
+	public class Transform : Component
 	{
 		internal readonly List<Transform> children = new List<Transform>();
 		Transform parentTransform;
@@ -30,9 +29,6 @@ namespace UnityEngine
 			if (was != gameObject.activeInHierarchy) Engine.ActiveChanged(gameObject, !was);
 		}
 
-		public int childCount { get { return children.Count; } }
-		public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
-
 		internal Vector3 lossyScale { get { return parent == null ? localScale : Vector3.Scale(parent.lossyScale, localScale); } }
 
 		public Vector3 position
@@ -47,9 +43,6 @@ namespace UnityEngine
 			set { localRotation = parent == null ? value : Inverse(parent.rotation) * value; }
 		}
 
-		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
-		public Vector3 localEulerAngles { get { return localRotation.eulerAngles; } set { localRotation = Quaternion.Euler(value); } }
-
 		static Quaternion Inverse(Quaternion q) { return new Quaternion(-q.x, -q.y, -q.z, q.w); }
 
 		public Vector3 TransformPoint(Vector3 p) { return position + rotation * Vector3.Scale(lossyScale, p); }
@@ -60,15 +53,7 @@ namespace UnityEngine
 			return new Vector3(s.x == 0 ? 0 : l.x / s.x, s.y == 0 ? 0 : l.y / s.y, s.z == 0 ? 0 : l.z / s.z);
 		}
 
-		public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z)); }
-		public void Translate(Vector3 v) { position += rotation * v; }
+		public void Translate(float x, float y, float z) { position += rotation * new Vector3(x, y, z); }
 		public void Rotate(float x, float y, float z) { localRotation = localRotation * Quaternion.Euler(x, y, z); }
-		public void Rotate(Vector3 e) { Rotate(e.x, e.y, e.z); }
-
-		public Transform Find(string n)
-		{
-			foreach (Transform t in children) if (t.name == n) return t;
-			return null;
-		}
 	}
 }

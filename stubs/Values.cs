@@ -46,30 +46,12 @@ namespace UnityEngine
 			return Axis(0, 1, 0, ey) * Axis(1, 0, 0, ex) * Axis(0, 0, 1, ez);
 		}
 
-		public static Quaternion Euler(Vector3 e) { return Euler(e.x, e.y, e.z); }
-
 		static Quaternion Axis(float ax, float ay, float az, float deg)
 		{
 			double h = deg * Math.PI / 360;
 			float s = (float)Math.Sin(h);
 			return new Quaternion(ax * s, ay * s, az * s, (float)Math.Cos(h));
 		}
-
-		public Vector3 eulerAngles
-		{
-			get
-			{
-				Vector3 f = this * new Vector3(0, 0, 1), u = this * new Vector3(0, 1, 0), r = this * new Vector3(1, 0, 0);
-				float ex = (float)Math.Asin(Math.Clamp(-f.y, -1, 1));
-				float ey, ez;
-				if (Math.Abs(f.y) < 0.9999f) { ey = (float)Math.Atan2(f.x, f.z); ez = (float)Math.Atan2(r.y, u.y); }
-				else { ey = (float)Math.Atan2(-r.z, r.x); ez = 0; }
-				return new Vector3(Deg(ex), Deg(ey), Deg(ez));
-			}
-			set { this = Euler(value); }
-		}
-
-		static float Deg(float rad) { float d = rad * 180 / (float)Math.PI; return d < -0.0001f ? d + 360 : Math.Abs(d) < 0.0001f ? 0 : d; }
 
 		public static Quaternion operator *(Quaternion a, Quaternion b)
 		{
