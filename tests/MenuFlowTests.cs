@@ -27,13 +27,13 @@ public class MenuFlowTests
 		Title("unlocknum=3", "customsour2=2");
 		Host.Click("Bu_Game_Begin");
 		Assert.Equal("Chapter One:North Forest", Text("CusTitle"));
-		Transform cub1 = Host.Find("cub1").transform;
-		Assert.Equal("2", cub1.Find("Num").GetComponent<UILabel>().text);
-		Assert.Equal("STAR_S_yes", cub1.Find("star2").GetComponent<UISprite>().spriteName);
+		CusomBu cub1 = Host.Find("cub1").GetComponent<CusomBu>();
+		Assert.Equal("2", cub1.label.text);
+		Assert.Equal("STAR_S_yes", cub1.star2.spriteName);
 		Assert.Equal("bt_task_Closs", Sprite("cub3").spriteName);
 		Host.Click("Cright");
 		Assert.Equal("Chapter Two:The Sunset Hills", Text("CusTitle"));
-		Assert.False(cub1.Find("Num").gameObject.activeSelf);
+		Assert.False(cub1.label.gameObject.activeSelf);
 		Host.Click("cub0");
 		Assert.Contains("android: Pay 14", o.ToString());
 		Assert.Equal("3", Game.Saved("unlocknum"));
