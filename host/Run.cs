@@ -165,7 +165,9 @@ public static class Run
 	// The heroes, each with Acttek (Act_Sc and the trigger its blows land with) before it.
 	public static void RegisterHeroes()
 	{
-		GameObject fever = Fx("text_fever"), breakpar = Fx("breakpar");
+		GameObject fever = Prefabs.Effect("text_fever", 1), breakpar = Prefabs.Effect("breakpar", 1);
+		Engine.MakeTemplate(fever);
+		Engine.MakeTemplate(breakpar);
 		string[] paths = { "warrior", "ahcer", "mgic" }, pnames = { "Wa", "Ac", "Mg" };
 		for (int h = 0; h < 3; h++)
 		{
@@ -200,16 +202,5 @@ public static class Run
 			buff.fps = 15;
 			Prefab(paths[h], go);
 		}
-	}
-
-	// An effect template that goes after a while.
-	static GameObject Fx(string name)
-	{
-		GameObject go = Obj(name);
-		DestorySc d = Add<DestorySc>(go);
-		d.isTime = true;
-		d.TimeLimit = 1;
-		Engine.MakeTemplate(go);
-		return go;
 	}
 }

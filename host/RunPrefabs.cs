@@ -164,7 +164,8 @@ public static partial class Prefabs
 		return go;
 	}
 
-	static GameObject Effect(string name, float time)
+	// A blank clip that goes after a while.
+	public static GameObject Effect(string name, float time)
 	{
 		GameObject go = Obj(name);
 		Add<tk2dAnimatedSprite>(go);

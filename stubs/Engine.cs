@@ -27,13 +27,14 @@ namespace UnityEngine
 
 		internal static void Enter(GameObject go) { objects.Add(go); }
 
-		// Builds the objects of a scene or a prefab with no Awake until all of them exist.
+		// Builds the objects of a scene or a prefab with no Awake until all of them exist; then wakes the new ones.
 		public static void Build(Action build)
 		{
 			bool was = building;
+			int first = objects.Count;
 			building = true;
 			try { build(); } finally { building = was; }
-			if (!was) foreach (GameObject go in objects.ToArray()) if (go.activeInHierarchy) foreach (Component c in go.components.ToArray()) Wake(c);
+			if (!was) foreach (GameObject go in objects.Skip(first).ToArray()) if (go.activeInHierarchy) foreach (Component c in go.components.ToArray()) Wake(c);
 		}
 
 		// Takes a GameObject and its children out of the scene, as a prefab that only Instantiate copies.
