@@ -72,15 +72,25 @@ public static class Host
 		for (int i = 0; i < n && !Engine.quit; i++) Engine.Step();
 	}
 
-	// NGUI's UICamera: OnClick to an object active in the hierarchy whose collider, if it has one, is enabled.
+	// NGUI's UICamera: OnClick, after the Starts that are due, to an object active in the hierarchy and on the screen
+	// around its UI root, whose collider, if it has one, is enabled.
 	public static bool Click(string name)
 	{
+		Engine.RunStarts();
 		GameObject go = GameObject.Find(name);
-		bool ok = go != null && (go.collider == null || go.collider.enabled);
+		bool ok = go != null && OnScreen(go) && (go.collider == null || go.collider.enabled);
 		if (ok) Engine.Deliver(go, "OnClick", null, false);
 		else Console.WriteLine("cannot click " + name);
 		Frames(1);
 		return ok;
+	}
+
+	static bool OnScreen(GameObject go)
+	{
+		Transform root = go.transform;
+		while (root.parent != null) root = root.parent;
+		Vector3 d = go.transform.position - root.position;
+		return Mathf.Abs(d.x) <= Screen.width / 2 && Mathf.Abs(d.y) <= Screen.height / 2;
 	}
 
 	public static void Key(KeyCode key, int n)

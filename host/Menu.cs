@@ -50,8 +50,9 @@ public static class Menu
 		Button("Sucess_Button_back", sucess);
 		Label("Next_label", Button("Next_Button", sucess), "Next");
 
-		// mainpanel and the panels that PanelState moves in and out
+		// mainpanel and the panels that PanelState moves in and out, laid out larger than the screen (Bu_Back_Menu at 480, 270): scaled to fit
 		GameObject main = Obj("mainpanel", bigMap);
+		main.transform.localScale = new Vector3(0.8f, 0.8f, 1);
 		mainpanel mp = Add<mainpanel>(main);
 		GameObject anchor = Obj("Anchor", main);
 		Label("Gold_Number", anchor);
@@ -122,7 +123,7 @@ public static class Menu
 		mp.DayAddObject = day;
 
 		// The upgrades view with its own pay panel
-		GameObject view = Obj("SkillView", bigMap, -3000);
+		GameObject view = Obj("SkillView", bigMap);
 		Add<SkillViewSc>(view);
 		SkillSc sk = Add<SkillSc>(view);
 		foreach (string n in new[] { "atk", "def", "hp", "mg", "gb", "yb" }) Set(sk, n, Label("SkillSc_" + n, view));
@@ -151,7 +152,7 @@ public static class Menu
 		GameObject help = Obj("MenuHelp", bigMap);
 		HelpMainSc h = Add<HelpMainSc>(help);
 		for (int i = 1; i <= 6; i++) Set(h, "Help_Num" + i, Hidden(Obj("MenuHelp_" + i, help)));
-		GameObject inv = Obj("Inventory", bigMap, -3000);
+		GameObject inv = Obj("Inventory", bigMap);
 		InvDatabase db = Add<InvDatabase>(Obj("ItemDatabase", inv));
 		string[] items = { "Sword", "Shield", "Helmet" };
 		for (int i = 0; i < items.Length; i++) db.items.Add(new InvBaseItem { id = i, name = items[i], slot = i });

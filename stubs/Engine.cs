@@ -91,7 +91,7 @@ namespace UnityEngine
 					foreach (Component c in go.components.ToArray()) if (!c.destroyed) yield return c;
 		}
 
-		static void RunStarts()
+		public static void RunStarts()
 		{
 			foreach (Component c in Live())
 			{

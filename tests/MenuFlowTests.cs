@@ -25,6 +25,7 @@ public class MenuFlowTests
 	{
 		var o = Log();
 		Title("unlocknum=3", "customsour2=2");
+		Assert.False(Host.Click("cub0")); // the level select is off the screen
 		Host.Click("Bu_Game_Begin");
 		Assert.Equal("Chapter One:North Forest", Text("CusTitle"));
 		CusomBu cub1 = Host.Find("cub1").GetComponent<CusomBu>();
@@ -108,9 +109,11 @@ public class MenuFlowTests
 	[Fact]
 	public void M12_UpgradesCostGoldAndLastAcrossARestart()
 	{
-		Title("pregold=300");
+		Title("pregold=1900");
 		Host.Click("Up_Drangon");
 		Host.Click("Up_Drangon");
+		Host.Click("Up_MpAdd");
+		Host.Click("Up_Act");
 		Host.Frames(1);
 		Assert.Equal("3/12", Text("Up_Drangon_Lv"));
 		Assert.Equal("220", Text("Up_Drangon_Gold"));
@@ -123,6 +126,9 @@ public class MenuFlowTests
 		Host.Click("BeginButton");
 		Assert.Equal(2, MainInfro.Boom);
 		Assert.Equal("3/12", Text("Up_Drangon_Lv"));
+		Assert.Equal("2/12", Text("Up_MpAdd_Lv"));
+		Assert.Equal("2/3", Text("Up_Act_Lv"));
+		Assert.Equal(70, MainInfro.GoldNumber);
 		Assert.Equal(0, Engine.errors);
 	}
 
@@ -130,6 +136,7 @@ public class MenuFlowTests
 	public void M13_ModeButtonsSetTheModeAndShowPreload()
 	{
 		Title();
+		Host.Click("Bu_lvup_info");
 		Host.Click("Customs_Custom");
 		Assert.Equal(MainValue.MODE_RENWU, MainInfro.GameModel);
 		int first = MainInfro.Sence;
@@ -165,7 +172,7 @@ public class MenuFlowTests
 		Assert.Equal(2, MainInfro.Custom);
 
 		// Survival: dead, no crystals to revive, Back: the rank letter and Retry, a life spent; back to level select
-		Title("shengcunlock=1", "prehp=1");
+		Title("shengcunlock=1", "prehp=1", "prerank=4");
 		Host.Click("Bu_Shengcun");
 		Until("GameOver_Back");
 		Host.Click("GameOver_Reft");
@@ -175,6 +182,8 @@ public class MenuFlowTests
 		Assert.Equal("d", Sprite("Sucess_Rank").spriteName);
 		Assert.Equal("Retry", Text("Next_label"));
 		Assert.Equal("4", Game.Saved("preheartnumber"));
+		Assert.Null(Game.Saved("GameIsEnd")); // reported only for a task level
+		Assert.Equal(GameStatic.R_gold + 100, MainInfro.GoldAdd_Scour); // a death, though the save holds an S rank
 		Host.Click("Sucess_Button_back");
 		Assert.Equal(Vector3.zero, Host.Find("Custommenu").transform.localPosition);
 
@@ -204,6 +213,7 @@ public class MenuFlowTests
 		Host.Click("cub1");
 		Assert.Contains("android: Pay 1\n", o.ToString().Replace("\r", ""));
 		Assert.Contains("android: Pay 14", o.ToString());
+		Host.Click("Bu_playswich");
 		Host.Click("Bu_cry_first");
 		Assert.Equal(2, MainInfro.defen_number);
 
@@ -228,6 +238,8 @@ public class MenuFlowTests
 		Assert.Equal("3", Game.Saved("preydargon"));
 
 		// In the run: GameItemBuy takes the shield, skill and dragon packs
+		Host.Click("Bu_Back_Menu");
+		Host.Click("Bu_Game_Begin");
 		Host.Click("cub0");
 		Host.Frames(5);
 		Host.Click("Bu_Puse");

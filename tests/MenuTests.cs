@@ -29,6 +29,7 @@ public class MenuTests
 		Assert.Equal("b", Sprite("Sp_Rank").spriteName);
 		Assert.Equal("7/120", Text("La_renwu"));
 		Assert.Equal("Archer", Text("play_name_main"));
+		Host.Click("Bu_playswich");
 		Host.Click("Bu_Defen");
 		Host.Start();
 		Host.Click("BeginButton");
@@ -217,6 +218,10 @@ public class MenuTests
 		Host.Click("Bu_Heart");
 		Host.Click("HeartAdd_Back");
 		Assert.False(Shown("heartadd(Clone)"));
+		Host.Click("Bu_Heart");
+		Host.Key(KeyCode.Escape, 1);
+		Assert.False(Shown("heartadd(Clone)"));
+		Assert.Equal(-3000, X("ExitGame_Ui")); // only the lives panel closes
 		Assert.Equal(0, Engine.errors);
 		Game.Start(Today, "preheartinfinite=1");
 		Host.Click("BeginButton");

@@ -35,22 +35,23 @@ public class RunEndTests
 	// Plays until the object shows, or lets the hero run on until it does (he falls at the first gap)
 	static void Until(string name, bool play)
 	{
-		for (int i = 0; i < 1500 && !Shown(name); i++)
+		for (int i = 0; i < 3000 && !Shown(name); i++)
 			if (play) Step(true);
-			else Host.Frames(2);
+			else Host.Frames(1);
 	}
 
 	[Fact]
 	public void R8_ShopInThePauseBuysWithCrystalsOrGold()
 	{
 		var o = Log();
-		Level(new[] { "precry=15", "pregold=1300" }, "Bu_Game_Begin", "cub0");
+		Level(new[] { "precry=25", "pregold=1300" }, "Bu_Game_Begin", "cub0");
 		Host.Frames(1);
+		Assert.False(Host.Click("Bu_Defen")); // the pause panel is off the screen
 		Host.Click("Bu_Puse");
-		Assert.Equal("15", Text("Cry_Number"));
+		Assert.Equal("25", Text("Cry_Number"));
 		Assert.Equal("1300", Text("Gold_Number"));
 		Host.Click("Bu_Defen");
-		Assert.Equal("5", Text("Cry_Number"));
+		Assert.Equal("15", Text("Cry_Number"));
 		Assert.Equal("3", Text("Defen_Number"));
 		Assert.Equal("3", Text("Skill_Defen_Number"));
 		Assert.Equal("3", Game.Saved("preydefen"));
@@ -59,9 +60,12 @@ public class RunEndTests
 		Assert.Equal("3", Text("Skillban_Number"));
 		Assert.Equal("3", Game.Saved("preyskillban"));
 
-		// Short of crystals or gold: Android is asked to pay, nothing is granted
-		Host.Click("Bu_hpadd");
+		// Short of gold for a dragon: Android is asked to pay, and 10 crystals are traded for 5000 gold
 		Host.Click("Bu_Dragon");
+		Assert.Equal("5100", Text("Gold_Number"));
+
+		// Short of crystals: Android is asked to pay, nothing is granted
+		Host.Click("Bu_hpadd");
 		Host.Click("Bu_Defen");
 		Assert.Contains("android: Pay 2", o.ToString());
 		Assert.Contains("android: Pay 12", o.ToString());
@@ -189,6 +193,9 @@ public class RunEndTests
 		Assert.NotNull(Clone("LangWang"));
 		for (int i = 0; i < 1500 && !Clone("bossfire"); i++) Step(false);
 		Assert.NotNull(Clone("bossfire"));
+		// The first falls to a blow that lands in a frame where MainUi also updates (every 4th): it still sees its HP at 0
+		Host.Frames((7 - Time.frameCount % 4) % 4);
+		MainUi.BossHp = -1;
 
 		// Each boss falls to the hits and the next scene's art and boss follow
 		string[] names = { "LangWang", "FengNiu", "XiNiu", "KongQue" };
@@ -200,9 +207,11 @@ public class RunEndTests
 			bosses.AddRange(names.Where(b => Clone(b) && !bosses.Contains(b)));
 			art.Add(Host.Find("SkyBg").GetComponent<tk2dSprite>().Collection.name);
 		}
-		// (one boss may be passed over: when MainUi resets BossHp for the next boss before the dying one sees 0, it flies on and takes the next one's HP)
-		Assert.Equal(names.Where(bosses.Contains), bosses);
-		Assert.True(bosses.Count >= 3 && art.Count == bosses.Count);
+		Assert.Equal(names, bosses);
+		Assert.Equal(4, art.Count);
+		int score = MainUi.Scour;
+		Host.Frames(8);
+		Assert.True(MainUi.Scour < score + 4 * 6000 + 3000, "the last boss's score once");
 		Assert.True(MainUi.BossHp < 0);
 		Assert.Equal(4, MainInfro.Rank);
 		Assert.True(Shown("GameOver_Back"));

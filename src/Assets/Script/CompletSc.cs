@@ -32,7 +32,10 @@ public class CompletSc : MonoBehaviour {
 		MainUi.isGameOver = true;
 		MainInfro.Old_GameMode = MainInfro.GameModel;
 		MainInfro.Mounster_Des = GameStatic.R_Ty + GameStatic.R_Lr + GameStatic.R_Yz;
-		PlayerPrefs.SetInt("GameIsEnd", 1);
+		if (what == 1 || what == 3)
+		{
+			PlayerPrefs.SetInt("GameIsEnd", 1);
+		}
 		if (what == 1)
 		{
 			int unlock = PlayerPrefs.GetInt(MainValue.UNLOCKNUM, 1);
@@ -50,6 +53,10 @@ public class CompletSc : MonoBehaviour {
 		}
 		else
 		{
+			if (what == 2)
+			{
+				MainInfro.Rank = 0;
+			}
 			ShowButton(false, true, true, true);
 		}
 	}

@@ -159,10 +159,6 @@ public class MainUi :MonoBehaviour {
         {
             System.GC.Collect();
         }
-        if (Time.frameCount % 4 == 0)
-        {
-            UIupdate();
-        }      
         ComAction();
         MpAnimo();
         HpAnimo();
@@ -251,9 +247,9 @@ public class MainUi :MonoBehaviour {
                 {
                     isNoEnmy = true;
                     isNoFall = true;
-                    Scour += MainInfro.Sence * 6000 + 3000;
                     if (!GameOver.activeSelf)
                     {
+                        Scour += MainInfro.Sence * 6000 + 3000;
                         GameOver.SetActive(true);
                     }
                     GameOver.GetComponent<CompletSc>().init(4);
@@ -430,6 +426,10 @@ public class MainUi :MonoBehaviour {
 
     void LateUpdate()
     {
+        if (Time.frameCount % 4 == 0)
+        {
+            UIupdate();
+        }
         isHurt();
         if (Player_Sc.isFireRun)
         {

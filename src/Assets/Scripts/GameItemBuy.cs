@@ -137,6 +137,7 @@ public class GameItemBuy : MonoBehaviour
 		{
 			MainInfro.CryNumber -= MainInfro.CrySub;
 			MainInfro.GoldNumber += MainInfro.GoldAdd;
+			PlayerPrefs.SetInt(MainValue.PRECRY, MainInfro.CryNumber);
 			flashGold();
 		}
 		else

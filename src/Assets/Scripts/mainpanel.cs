@@ -119,6 +119,7 @@ public class mainpanel : MonoBehaviour {
 	void BackState (GameObject obj) {
 		if(GameObject.Find("heartadd(Clone)")){
 			GameObject.Find("heartadd(Clone)").GetComponent<HeartAddSc>().pressback(null);
+			return;
 
 		}
 

@@ -32,6 +32,7 @@ public class SkillMenuButton : MonoBehaviour {
 			if (MainInfro.GoldNumber>=UpGold&&NowLv<2)
 			{
 				MainInfro.GoldNumber-=UpGold;
+				PlayerPrefs.SetInt(MainValue.PREGOLD,MainInfro.GoldNumber);
 				MainInfro.AtkLv++;
 				NowLv=MainInfro.AtkLv;
 				PlayerPrefs.SetInt(MainValue.PREATK,MainInfro.AtkLv);
@@ -75,6 +76,7 @@ public class SkillMenuButton : MonoBehaviour {
 				{
 					MainInfro.MpAddLv+=1;
 					NowLv=(int)MainInfro.MpAddLv;
+					PlayerPrefs.SetFloat(MainValue.PREMPADD,MainInfro.MpAddLv);
 				}
 				else if (wich==Wich.Item)
 				{

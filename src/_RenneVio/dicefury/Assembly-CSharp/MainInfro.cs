@@ -78,6 +78,7 @@ public class MainInfro : MonoBehaviour {
 		Boom = PlayerPrefs.GetInt(MainValue.PREBOOM,0);
 		ItemLv = PlayerPrefs.GetInt(MainValue.PREITEM,0);
 		HPMAX = PlayerPrefs.GetFloat(MainValue.PREHP,10f);
+		MpAddLv = PlayerPrefs.GetFloat(MainValue.PREMPADD,0);
 		defen_number = PlayerPrefs.GetInt(MainValue.PREDEFEN,2);
 		skillban_number = PlayerPrefs.GetInt(MainValue.PRESKILLBAN,2);
 		dargon_number= PlayerPrefs.GetInt(MainValue.PREDARGON,2);
