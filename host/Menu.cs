@@ -144,14 +144,11 @@ public static class Menu
 			s.Lv = Label("Up_" + w + "_Lv", b);
 		}
 
-		// The monster intro button, the menu's hint panel (mainpanel never wires it) and NGUI's example inventory
+		// The monster intro button and NGUI's example inventory
 		GameObject monsters = Hidden(Obj("MonsterPanel", bigMap));
 		MainButton mb = Add<MainButton>(Button("Bu_Monster", Obj("BigMapButton", bigMap)));
 		mb.MainPanel = mb.CancelPanel = monsters;
 		mb.Pan = new[] { monsters };
-		GameObject help = Obj("MenuHelp", bigMap);
-		HelpMainSc h = Add<HelpMainSc>(help);
-		for (int i = 1; i <= 6; i++) Set(h, "Help_Num" + i, Hidden(Obj("MenuHelp_" + i, help)));
 		GameObject inv = Obj("Inventory", bigMap);
 		InvDatabase db = Add<InvDatabase>(Obj("ItemDatabase", inv));
 		string[] items = { "Sword", "Shield", "Helmet" };

@@ -7,7 +7,7 @@ using static Build;
 
 public static partial class Prefabs
 {
-	// Prefabs that the run's scripts hold only in inspector fields (MainSc_02.power, MainUi.SpeedUp, SkillButton and playSkill's Dragon, Act_Sc's Dart and Bodon, the older builders' qianj and qianj_m).
+	// Prefabs that the run's scripts hold only in inspector fields (MainSc_02.power, MainUi.SpeedUp, SkillButton and playSkill's Dragon, the older builders' qianj and qianj_m).
 	public static readonly Dictionary<string, GameObject> Held = new Dictionary<string, GameObject>();
 
 	// mons0-mons10 by MainSc_02.GeyMonY: 0-4, 9, 10 walk on the ground, 5-8 fly.
@@ -58,8 +58,6 @@ public static partial class Prefabs
 		Add<jianSc>(Prefab("jian", Thing("jian", 0.4f, 0.15f)));
 		Add<jianqiSc>(Prefab("jianqi", Thing("jianqi", 0.5f, 0.8f)));
 		foreach (string name in new[] { "Sjian", "MgFire", "MgFireEx" }) Prefab(name, Shot(name, DartSc.What.Dart, dartBreak));
-		Hold("Dart", Shot("Dart", DartSc.What.Dart, dartBreak));
-		Hold("BoDon", Shot("BoDon", DartSc.What.Bodo, fireBoom));
 		Add<DragonSc>(Hold("Dragon", Thing("Dragon", 1.5f, 1f)));
 
 		// The enemies' shots.

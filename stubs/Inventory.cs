@@ -17,10 +17,9 @@ public class InvGameItem
 	public enum Quality { Broken, Cursed, Damaged, Worn, Sturdy, Polished, Improved, Crafted, Superior, Enchanted, Epic, Legendary }
 	public Quality quality = Quality.Sturdy;
 	public int itemLevel = 1;
-	public readonly int id;
 	public readonly InvBaseItem baseItem;
 
-	public InvGameItem(int id, InvBaseItem baseItem) { this.id = id; this.baseItem = baseItem; }
+	public InvGameItem(int id, InvBaseItem baseItem) { this.baseItem = baseItem; }
 }
 
 public class InvDatabase : MonoBehaviour

@@ -33,8 +33,6 @@ namespace UnityEngine
 		public string tag = "Untagged";
 		public Transform transform { get; private set; }
 
-		public GameObject() : this("New Game Object") { }
-
 		public GameObject(string name)
 		{
 			this.name = name;
@@ -104,12 +102,9 @@ namespace UnityEngine
 		public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
 		public Renderer renderer { get { return gameObject.renderer; } }
 		public Rigidbody rigidbody { get { return gameObject.rigidbody; } }
-		public Collider collider { get { return gameObject.collider; } }
 		public Camera camera { get { return gameObject.camera; } }
 		public T GetComponent<T>() where T : class { return gameObject.GetComponent<T>(); }
 		public T GetComponentInChildren<T>() where T : class { return gameObject.GetComponentInChildren<T>(); }
-		public void SendMessage(string method, object value) { gameObject.SendMessage(method, value); }
-		public void BroadcastMessage(string method, object value) { gameObject.BroadcastMessage(method, value); }
 	}
 
 	public class Behaviour : Component

@@ -101,7 +101,6 @@ namespace UnityEngine
 	{
 		public Collider collider { get; internal set; }
 		public GameObject gameObject { get { return collider.gameObject; } }
-		public Transform transform { get { return collider.transform; } }
 	}
 
 	public static class Physics
@@ -176,7 +175,6 @@ namespace UnityEngine
 
 	public class AudioSource : Behaviour
 	{
-		public AudioClip clip;
 		public bool isPlaying { get; private set; }
 		public void Play() { isPlaying = true; }
 		public void Pause() { isPlaying = false; }
@@ -185,7 +183,6 @@ namespace UnityEngine
 
 	public class ParticleSystem : Component
 	{
-		public bool isPlaying { get; private set; }
-		public void Play() { isPlaying = true; }
+		public void Play() { }
 	}
 }

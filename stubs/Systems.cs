@@ -12,7 +12,7 @@ namespace UnityEngine
 		public static int frameCount;
 	}
 
-	public enum KeyCode { None, Escape, Space, KeypadEnter, W, UpArrow, Return, LeftArrow, RightArrow, DownArrow }
+	public enum KeyCode { Escape, Space, KeypadEnter, W, UpArrow }
 	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
 
 	public struct Touch
@@ -114,9 +114,7 @@ namespace UnityEngine
 
 		public static int GetInt(string key) { return GetInt(key, 0); }
 		public static int GetInt(string key, int defaultValue) { int i; return int.TryParse(Get(key), out i) ? i : defaultValue; }
-		public static float GetFloat(string key) { return GetFloat(key, 0); }
 		public static float GetFloat(string key, float defaultValue) { float f; return float.TryParse(Get(key), System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out f) ? f : defaultValue; }
-		public static string GetString(string key) { return GetString(key, ""); }
 		public static string GetString(string key, string defaultValue) { return Get(key) ?? defaultValue; }
 		public static void SetInt(string key, int value) { Set(key, value.ToString()); }
 		public static void SetFloat(string key, float value) { Set(key, value.ToString(System.Globalization.CultureInfo.InvariantCulture)); }

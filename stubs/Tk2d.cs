@@ -5,10 +5,7 @@ using UnityEngine;
 
 public class tk2dSpriteCollectionData : Object { }
 
-public class tk2dSpriteAnimationFrame
-{
-	public int spriteId;
-}
+public class tk2dSpriteAnimationFrame { }
 
 public class tk2dSpriteAnimationClip
 {

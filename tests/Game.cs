@@ -33,5 +33,7 @@ public static class Game
 	// What the game prints from here on (the Android stand-in's calls among it).
 	public static StringWriter Log() { var o = new StringWriter(); Console.SetOut(o); return o; }
 
+	public static float X(string name) { return Host.Find(name).transform.localPosition.x; }
+
 	public static bool Shown(string name) { GameObject go = Host.Find(name); return go != null && go.activeInHierarchy; }
 }

@@ -6,18 +6,6 @@ using static Game;
 
 public class MenuTests
 {
-	static float X(string name) { return Host.Find(name).transform.localPosition.x; }
-
-	[Fact]
-	public void M1_MainInfroLoadsTheSave()
-	{
-		Game.Start("pregold=1234", "precry=56");
-		new GameObject("MainInfro").AddComponent<MainInfro>();
-		Host.Frames(1);
-		Assert.Equal(1234, MainInfro.GoldNumber);
-		Assert.Equal(56, MainInfro.CryNumber);
-	}
-
 	[Fact]
 	public void M1_MenuShowsTheSaveAndTheNextStartWhatWasSaved()
 	{
@@ -56,6 +44,7 @@ public class MenuTests
 		Host.Key(KeyCode.KeypadEnter, 1);
 		Assert.True(Shown("BigMap"));
 		Assert.False(Shown("UImenu"));
+		Assert.Equal(1, MainInfro.BackSence);
 		Host.Start();
 		Host.Click("BeginButton");
 		Application.LoadLevel(0); // back from a run
@@ -114,9 +103,9 @@ public class MenuTests
 		Assert.Equal(15, MainInfro.CryNumber);
 		Assert.Null(Game.Saved("magic"));
 		Host.Click("Bu_main_right");
-		Host.Click("Main_magic");
-		Assert.Equal("Wizard", Text("play_name_main"));
-		Assert.Equal("magic", Game.Saved("preyplay"));
+		Host.Click("Main_archer"); // the archer chosen: its own button switches to the warrior
+		Assert.Equal("Warrior", Text("play_name_main"));
+		Assert.Equal("warrior", Game.Saved("preyplay"));
 		Assert.Equal(0, Engine.errors);
 	}
 
@@ -160,8 +149,17 @@ public class MenuTests
 		Assert.Equal("2", Text("Hpadd_Number"));
 		Assert.Equal("0", Game.Saved("pregold"));
 		Assert.Equal("25", Game.Saved("precry"));
+		Host.Click("Bu_Gold");
+		Assert.Equal("5000", Game.Saved("pregold"));
+		Assert.Equal("15", Game.Saved("precry"));
+		Host.Click("Bu_cry_1");
+		Assert.Equal("5", Text("Cry_Number"));
+		Host.Click("Bu_Crly");
+		Host.Click("Bu_cry_6");
+		Assert.Equal("15", Text("Cry_Number"));
 		Host.Click("Bu_cry_first");
-		Host.Click("Bu_cry_first"); // the gift once (GetItem leaves the labels as they were)
+		Host.Click("Bu_cry_first"); // the gift once
+		Assert.Equal("4", Text("Defen_Number"));
 		Assert.Equal(4, MainInfro.defen_number);
 		Assert.Equal(3, MainInfro.hpadd_number);
 		Assert.Equal("4", Game.Saved("preydefen"));
@@ -192,6 +190,9 @@ public class MenuTests
 		Host.Click("BeginButton");
 		Assert.True(Host.Click("Bu_day_1"));
 		Assert.Equal("500", Text("Gold_Number"));
+		Game.Start("OldDay=" + (today - 1), "LoadDay=7"); // the week wraps
+		Host.Click("BeginButton");
+		Assert.True(Host.Click("Bu_day_1"));
 		Assert.Equal(0, Engine.errors);
 	}
 

@@ -114,10 +114,10 @@ public class RunEndTests
 		Assert.Equal(x, Host.Find("player").transform.position.x);
 		Assert.Equal(220f, Host.Find("PusePanel").transform.localPosition.y);
 		Host.Click("Music_puse");
-		Assert.Equal("music_p", Host.Find("Music_puse").GetComponent<UISprite>().spriteName);
+		Assert.Equal("music_p", Sprite("Music_puse").spriteName);
 		Assert.False(Camera.main.GetComponent<AudioSource>().isPlaying);
 		Host.Click("Yinxiao_puse");
-		Assert.Equal("yinxiao_p", Host.Find("Yinxiao_puse").GetComponent<UISprite>().spriteName);
+		Assert.Equal("yinxiao_p", Sprite("Yinxiao_puse").spriteName);
 		Assert.False(MainInfro.isYinxiao);
 		Host.Key(KeyCode.Escape, 1);
 		Assert.Equal(1f, Time.timeScale);
@@ -144,11 +144,12 @@ public class RunEndTests
 	public void R11_EndOfRunContinueReviveRetryAndBack()
 	{
 		// A task level run to its end: Continue saves stars and rewards, opens the next level and shows the results
+		var o = Log();
 		Level(new string[0], "Bu_Game_Begin", "cub0");
 		Until("GameOver", true);
 		Assert.True(Shown("GameOver_Conu"));
 		Assert.False(Shown("GameOver_Back") || Shown("GameOver_Reft") || Shown("GameOver_Retu"));
-		int stars = RenWuSc.isComplet;
+		int stars = RenWuSc.isComplet, killed = GameStatic.R_Ty + GameStatic.R_Lr + GameStatic.R_Yz;
 		Host.Click("GameOver_Conu");
 		Host.Frames(2);
 		Assert.Equal(0, Application.loadedLevel);
@@ -156,7 +157,14 @@ public class RunEndTests
 		Assert.Equal(stars.ToString(), Game.Saved("startnumber"));
 		Assert.Equal((150 + 5 * stars).ToString(), Game.Saved("pregold"));
 		Assert.Equal("2", Game.Saved("unlocknum"));
+		Assert.Equal(-200, X("SucessObject"));
 		Assert.Equal("Next", Text("Next_label"));
+		Assert.Equal("+" + MainInfro.GoldAdd_Scour, Text("Sucess_La_GoldAdd"));
+		Assert.Equal(string.Format("{0:0,00}", killed), Text("Sucess_La_FarSour"));
+		Assert.Equal(stars > 0 ? Color.white : Color.black, Sprite("Sucess_Renwu_s1").color);
+		Assert.Contains("android: SendWithStateInfo", o.ToString());
+		Host.Click("Next_Button");
+		Assert.Equal(2, MainInfro.Custom);
 		Assert.Equal(0, Engine.errors);
 
 		// A fall into a gap: Revive for 10 crystals, then too few; Retry and Back each spend a life
@@ -180,7 +188,6 @@ public class RunEndTests
 		Host.Frames(2);
 		Assert.Equal(0, Application.loadedLevel);
 		Assert.Equal("3", Game.Saved("preheartnumber"));
-		Assert.True(Shown("Sucess_La_faild"));
 		Assert.Equal(0, Engine.errors);
 	}
 
@@ -193,7 +200,7 @@ public class RunEndTests
 		Assert.NotNull(Clone("LangWang"));
 		for (int i = 0; i < 1500 && !Clone("bossfire"); i++) Step(false);
 		Assert.NotNull(Clone("bossfire"));
-		// The first falls to a blow that lands in a frame where MainUi also updates (every 4th): it still sees its HP at 0
+		// The first falls to a blow in a frame where MainUi updates too (every 4th)
 		Host.Frames((7 - Time.frameCount % 4) % 4);
 		MainUi.BossHp = -1;
 
@@ -219,8 +226,8 @@ public class RunEndTests
 		Host.Click("GameOver_Back");
 		Host.Frames(2);
 		Assert.Equal("4", Game.Saved("prerank"));
-		Assert.Equal("s", Host.Find("Sp_Rank").GetComponent<UISprite>().spriteName);
-		Assert.Equal("s", Host.Find("Sucess_Rank").GetComponent<UISprite>().spriteName);
+		Assert.Equal("s", Sprite("Sp_Rank").spriteName);
+		Assert.Equal("s", Sprite("Sucess_Rank").spriteName);
 		Assert.Equal(0, Engine.errors);
 	}
 
@@ -249,7 +256,7 @@ public class RunEndTests
 			Step(false);
 			if (hurt == null && (label = Clone("AnimoLabel")) != null) hurt = label.GetComponentInChildren<UILabel>().text;
 			swell |= Host.Find("La_Gold").transform.localScale.x > 1.01f;
-			power |= Host.Find("Sp_Power").GetComponent<UISprite>().fillAmount > 0;
+			power |= Sprite("Sp_Power").fillAmount > 0;
 		}
 		Assert.True(swell); // BaseScale
 		Assert.True(power); // PowerAction

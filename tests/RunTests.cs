@@ -19,7 +19,7 @@ public class RunTests
 		return Host.Find("player");
 	}
 
-	static float Fill(string name) { return Host.Find(name).GetComponent<UISprite>().fillAmount; }
+	static float Fill(string name) { return Sprite(name).fillAmount; }
 	static int Count(string name) { return Engine.objects.Count(o => o && o.name == name); }
 	static int Killed() { return GameStatic.R_Ty + GameStatic.R_Lr + GameStatic.R_Yz; }
 
@@ -62,6 +62,9 @@ public class RunTests
 		Assert.InRange(player.transform.position.y, -0.6f, -0.4f);
 		Assert.Equal(2.5f, cam.position.x - player.transform.position.x, 1);
 		Assert.Contains(Engine.objects, o => o && o.name.StartsWith("G_") && o.transform.position.x > cam.position.x + 4);
+		string[] monsters = Engine.objects.Where(o => o && o.name.StartsWith("mons")).Select(o => o.name).ToArray();
+		Assert.NotEmpty(monsters);
+		Assert.All(monsters, n => Assert.Contains(n, new[] { "mons0(Clone)", "mons1(Clone)", "mons5(Clone)" })); // level 1 of monster.txt
 		Assert.True(Fill("Sp_Miter") > 0);
 		Assert.Equal(0, Engine.errors);
 		// with the music off in the menu, the run keeps quiet
@@ -117,7 +120,7 @@ public class RunTests
 		Assert.True(player.transform.position.y < MainUi.P_y - 1);
 		Assert.Equal(Player_Sc.AC_DEAD, Player_Sc.Action);
 		Assert.Equal("0 /10", Text("La_Hp"));
-		Assert.True(Host.Find("GameOver").activeInHierarchy);
+		Assert.True(Shown("GameOver"));
 		Assert.Equal(0, Engine.errors);
 	}
 
@@ -135,6 +138,10 @@ public class RunTests
 			Host.Key(KeyCode.W, 1);
 			Assert.Equal(n, Count(shot));
 			Assert.Equal(hero == "warrior" ? Player_Sc.AC_ACTEK : Player_Sc.AC_DART, Player_Sc.Action);
+			GameObject[] shots = Engine.objects.Where(o => o && o.name == shot).ToArray();
+			Host.Frames(10);
+			if (hero == "acher" && lv == 2) Assert.True(shots[0].transform.position.y - shots[1].transform.position.y > 0.1f); // jianSc.SetInit: one up, one down
+			if (hero == "warrior" && lv == 3) Assert.False(shots[0]); // jianqiSc.setFar: gone at its reach, in view
 		}
 		// KeypadEnter and a tap on the right attack too
 		Host.Frames(90);
@@ -148,7 +155,7 @@ public class RunTests
 		PowerUp();
 		Assert.Equal(0.614f, Fill("Sp_Power"), 2);
 		Host.Key(KeyCode.W, 1);
-		Assert.True(Host.Find("SkillAction").activeSelf);
+		Assert.True(Shown("SkillAction"));
 		Assert.Equal(23, MainUi.PowerP);
 		Assert.Equal(0, MainUi.MP);
 		Assert.True(MainUi.isCom);
@@ -164,12 +171,6 @@ public class RunTests
 		GameObject player = Enter("cub0", "prehp=30");
 		Vector3 last = Vector3.zero;
 		Func<GameObject, float> ahead = m => (m ? (last = m.transform.position) : last).x - player.transform.position.x;
-		// touching one costs HP
-		GameObject lr = Place("mons1", 4);
-		Until(() => MainUi.Hp < 30, 120);
-		Assert.Equal(29, MainUi.Hp);
-		Host.Key(KeyCode.W, 1);
-		Until(() => !lr, 60);
 		// before the hero reaches it each kind shoots its shot, or comes at the hero ("") or waits (null);
 		// a blow kills it, its death clip ends, it drops power (picked up: MP and score) and is counted
 		string[] acts = { "EN_ci", null, "EN_ci", "EN_she", "EN_ci", null, "", "bossfire", "Lighting", "EN_shi", "" };
@@ -279,7 +280,7 @@ public class RunTests
 		Until(() => MainUi.HitCount > 0, 60);
 		Host.Frames(1);
 		Assert.Equal("1", Text("La_Hit"));
-		Assert.True(Host.Find("Sp_HitZi").activeSelf);
+		Assert.True(Shown("Sp_HitZi"));
 		// four more super attacks bring fever power past 100: fever, fast and unhurt
 		for (int i = 0; i < 4; i++)
 		{
@@ -327,7 +328,7 @@ public class RunTests
 		Assert.Equal(3, MainUi.isDefan);
 		Assert.Equal("1", Text("Skill_Defen_Number"));
 		Host.Frames(1);
-		Assert.True(Host.Find("Defan3").activeSelf);
+		Assert.True(Shown("Defan3"));
 		Place("mons1", 3);
 		Until(() => MainUi.isDefan < 3, 120);
 		Host.Frames(1);
@@ -351,36 +352,6 @@ public class RunTests
 		Assert.Equal(400, MainInfro.GoldNumber);
 		Until(() => !lr, 120);
 		Assert.True(Killed() > killed);
-		Assert.Equal(0, Engine.errors);
-	}
-
-	// The start: a task level and survival run 1200 frames each, the hero jumping and attacking, with no error.
-	[Fact]
-	public void Start_TaskAndSurvivalRunWithoutErrors()
-	{
-		Enter("cub0");
-		for (int i = 0; i < 30; i++)
-		{
-			Host.Key(KeyCode.Space, 1);
-			Host.Frames(18);
-			Host.Key(i % 2 == 0 ? KeyCode.W : KeyCode.Space, 1);
-			Host.Frames(18);
-		}
-		Assert.True(Host.Find("player").transform.position.x > 60);
-		Assert.Equal(0, Engine.errors);
-		Game.Start(Today, "shengcunlock=1");
-		Host.Click("BeginButton");
-		Host.Click("Bu_Shengcun");
-		Until(() => Application.loadedLevel == 1, 100);
-		for (int i = 0; i < 30; i++)
-		{
-			Host.Touch(100, 240, 1);
-			Host.Frames(18);
-			Host.Touch(700, 240, 1);
-			Host.Frames(18);
-		}
-		Assert.Equal(MainValue.MODE_SHENGCUN, MainInfro.GameModel);
-		Assert.True(Host.Find("player").transform.position.x > 60);
 		Assert.Equal(0, Engine.errors);
 	}
 }

@@ -50,8 +50,8 @@ public class NewLvUpSc : MonoBehaviour {
 		Info_Skill_Image.spriteName = image;
 		Info_Skill_pross.fillAmount = Step (lv, skill1, skill2);
 		Info_Act_Pross.fillAmount = Step (lv, act1, act2);
-		Info_Mgadd_Pross.fillAmount = mgmax / 200f;
-		Info_Super_Pross.fillAmount = supermax / 12f;
+		Info_Mgadd_Pross.fillAmount = (float)mgmax / MainValue.INFO_MAGIC_MGMAX;
+		Info_Super_Pross.fillAmount = (float)supermax / MainValue.INFO_MAGIC_SUPERMAX;
 	}
 
 	float Step (int lv, int lv1, int lv2) {
