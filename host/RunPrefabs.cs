@@ -57,7 +57,7 @@ public static partial class Prefabs
 		// The heroes' shots: flying forward, gone off the view.
 		Add<jianSc>(Prefab("jian", Thing("jian", 0.4f, 0.15f)));
 		Add<jianqiSc>(Prefab("jianqi", Thing("jianqi", 0.5f, 0.8f)));
-		foreach (string name in new[] { "Sjian", "MgFire", "MgFireEx" }) Prefab(name, Shot(name, DartSc.What.Dart, dartBreak));
+		foreach (string name in new[] { "Sjian", "MgFire", "MgFireEx" }) Prefab(name, Shot(name, dartBreak));
 		Add<DragonSc>(Hold("Dragon", Thing("Dragon", 1.5f, 1f)));
 
 		// The enemies' shots.
@@ -185,11 +185,11 @@ public static partial class Prefabs
 		return go;
 	}
 
-	static GameObject Shot(string name, DartSc.What what, GameObject boom)
+	static GameObject Shot(string name, GameObject boom)
 	{
 		GameObject go = Thing(name, 0.4f, 0.3f);
 		DartSc d = Add<DartSc>(go);
-		d.what = what;
+		d.what = DartSc.What.Dart;
 		d.boom = boom;
 		Add<DestorySc>(go).isDisVisable = true;
 		return go;
