@@ -35,5 +35,8 @@ public static class Game
 
 	public static float X(string name) { return Host.Find(name).transform.localPosition.x; }
 
+	// The monsters killed in this run, as CompletSc counts them.
+	public static int Killed() { return GameStatic.R_Ty + GameStatic.R_Lr + GameStatic.R_Yz; }
+
 	public static bool Shown(string name) { GameObject go = Host.Find(name); return go != null && go.activeInHierarchy; }
 }

@@ -149,7 +149,7 @@ public class RunEndTests
 		Until("GameOver", true);
 		Assert.True(Shown("GameOver_Conu"));
 		Assert.False(Shown("GameOver_Back") || Shown("GameOver_Reft") || Shown("GameOver_Retu"));
-		int stars = RenWuSc.isComplet, killed = GameStatic.R_Ty + GameStatic.R_Lr + GameStatic.R_Yz;
+		int stars = RenWuSc.isComplet, killed = Killed();
 		Host.Click("GameOver_Conu");
 		Host.Frames(2);
 		Assert.Equal(0, Application.loadedLevel);

@@ -21,7 +21,6 @@ public class RunTests
 
 	static float Fill(string name) { return Sprite(name).fillAmount; }
 	static int Count(string name) { return Engine.objects.Count(o => o && o.name == name); }
-	static int Killed() { return GameStatic.R_Ty + GameStatic.R_Lr + GameStatic.R_Yz; }
 
 	// A prefab placed ahead of the hero, as MainSc_02 places the level's monsters and pickups.
 	static GameObject Place(string path, float ahead, float up = 0)
