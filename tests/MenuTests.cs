@@ -193,6 +193,9 @@ public class MenuTests
 		Game.Start("OldDay=" + (today - 1), "LoadDay=7"); // the week wraps
 		Host.Click("BeginButton");
 		Assert.True(Host.Click("Bu_day_1"));
+		Game.Start("OldDay=" + (today + 1)); // last played late in the year before
+		Host.Click("BeginButton");
+		Assert.True(Host.Click("Bu_day_1"));
 		Assert.Equal(0, Engine.errors);
 	}
 

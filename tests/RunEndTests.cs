@@ -3,6 +3,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 using static Game;
@@ -22,7 +23,7 @@ public class RunEndTests
 	}
 
 	// One step of a run: where the ground ends just ahead a jump, again from its top (the wizard held, gliding, as he falls), else an attack or two frames
-	static void Step(bool attack)
+	internal static void Step(bool attack)
 	{
 		GameObject p = Host.Find("player");
 		float x = p.transform.position.x + 0.6f, v = p.rigidbody.velocity.y;
@@ -138,6 +139,16 @@ public class RunEndTests
 		Assert.Equal(0, Application.loadedLevel);
 		Assert.Equal("3", Game.Saved("preheartnumber"));
 		Assert.Equal(0, Engine.errors);
+
+		// The last life: Retry spends it and still reloads
+		Level(new[] { "preheartnumber=1", In("pretimeheart", 600) }, "Bu_Game_Begin", "cub0");
+		Host.Frames(30);
+		Host.Click("Bu_Puse");
+		run = MainUi.intence;
+		Host.Click("Retrun_puse");
+		Host.Frames(2);
+		Assert.NotSame(run, MainUi.intence);
+		Assert.Equal("0", Game.Saved("preheartnumber"));
 	}
 
 	[Fact]
@@ -205,17 +216,22 @@ public class RunEndTests
 		MainUi.BossHp = -1;
 
 		// Each boss falls to the hits and the next scene's art and boss follow
+		// XiNiu is left alone until past 100 it steps up one level (Xn_Sc.setLv)
 		string[] names = { "LangWang", "FengNiu", "XiNiu", "KongQue" };
 		var bosses = new List<string>();
 		var art = new HashSet<string>();
+		var xiniu = new HashSet<int>();
 		for (int i = 0; i < 1500 && !Shown("GameOver"); i++)
 		{
-			Step(true);
+			GameObject xn = Clone("XiNiu");
+			if (xn) xiniu.Add((int)typeof(Xn_Sc).GetField("BossLv", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(xn.GetComponent<Xn_Sc>()));
+			Step(!xn || xiniu.Max() > 0);
 			bosses.AddRange(names.Where(b => Clone(b) && !bosses.Contains(b)));
 			art.Add(Host.Find("SkyBg").GetComponent<tk2dSprite>().Collection.name);
 		}
 		Assert.Equal(names, bosses);
 		Assert.Equal(4, art.Count);
+		Assert.Contains(1, xiniu);
 		int score = MainUi.Scour;
 		Host.Frames(8);
 		Assert.True(MainUi.Scour < score + 4 * 6000 + 3000, "the last boss's score once");
@@ -234,12 +250,12 @@ public class RunEndTests
 	[Fact]
 	public void R13_HelpersDoTheirPart()
 	{
-		Game.Start(Today, "pregold=5", "preyplay=magic", "magic=1");
+		Game.Start(Today, "pregold=105", "preyplay=magic", "magic=1");
 		Host.Click("BeginButton");
-		Assert.Equal("5", Text("Skill_Gold")); // GoldLable
+		Assert.Equal("105", Text("Skill_Gold")); // GoldLable
 		Host.Click("Up_Act");
 		Host.Frames(1);
-		Assert.Equal("5", Text("SkillPay_Gold")); // PayLabel
+		Assert.Equal("105", Text("SkillPay_Gold")); // PayLabel
 		Host.Click("Bu_Monster");
 		Assert.True(Shown("MonsterPanel")); // MainButton
 

@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 using static Game;
@@ -75,6 +77,18 @@ public class RunTests
 		Until(() => Application.loadedLevel == 1);
 		Host.Frames(2);
 		Assert.False(MainUi.intence.MusicPlayer.isPlaying);
+		// level 33 (difficulty 4) played past 200: the ground steps between its three heights (this seed steps up first), the speed rises to 3
+		typeof(UnityEngine.Random).GetField("rng", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, new System.Random(1));
+		Enter("cub2", "unlocknum=33", "prehp=50");
+		var heights = new HashSet<float>();
+		for (int i = 0; i < 2500 && MainUi.Miter <= 200; i++)
+		{
+			RunEndTests.Step(true);
+			heights.Add(MainUi.P_y);
+		}
+		Assert.Contains(-0.8f, heights);
+		Assert.Subset(new HashSet<float> { -1.8f, -1.3f, -0.8f }, heights);
+		Assert.Equal(3, MainUi.SpeedLv);
 	}
 
 	// The highest the hero gets in n frames.
@@ -261,6 +275,15 @@ public class RunTests
 		Assert.Equal(Player_Sc.AC_RUN, Player_Sc.Action);
 		Assert.Equal(5, GameStatic.R_addItem);
 		Assert.Equal(0, Engine.errors);
+		// flight eases level 11 to difficulty 1 while it lasts, then its 2 comes back
+		Enter("cub0", "unlocknum=11");
+		Assert.Equal(2, MainUi.HardLv);
+		Place("SpeedItem", 1, -1);
+		Until(() => Player_Sc.Action == Player_Sc.AC_FLY, 120);
+		Host.Frames(2);
+		Assert.Equal(1, MainUi.HardLv);
+		Until(() => Player_Sc.Action != Player_Sc.AC_FLY, 120);
+		Assert.Equal(2, MainUi.HardLv);
 	}
 
 	[Fact]
@@ -307,7 +330,7 @@ public class RunTests
 	[Fact]
 	public void R7_SkillButtonsSpendTheirItemsAndAct()
 	{
-		GameObject player = Enter("cub0", "pregold=500", "preyhpadd=1");
+		GameObject player = Enter("cub0", "pregold=150", "preyhpadd=1");
 		Assert.Equal("2", Text("Skill_Dragon_Number"));
 		Assert.Equal("2", Text("Skill_Defen_Number"));
 		Assert.Equal("2", Text("Skill_Dart_Number"));
@@ -348,9 +371,14 @@ public class RunTests
 		Host.Click("Skill_Dragon");
 		Assert.Equal(1, Count("Dragon(Clone)"));
 		Assert.Equal("1", Text("Skill_Dragon_Number"));
-		Assert.Equal(400, MainInfro.GoldNumber);
+		Assert.Equal(50, MainInfro.GoldNumber);
+		Assert.Equal("50", Game.Saved("pregold"));
 		Until(() => !lr, 120);
 		Assert.True(Killed() > killed);
+		// short of its 100 gold, the second dragon stays
+		Host.Click("Skill_Dragon");
+		Assert.Equal(1, MainInfro.dargon_number);
+		Assert.Equal(50, MainInfro.GoldNumber);
 		Assert.Equal(0, Engine.errors);
 	}
 }

@@ -196,10 +196,10 @@ public class CustomUi : MonoBehaviour {
                 MainInfro.Custom = sen;
                 MainInfro.Sence = them;
                 MainUi.HardLv = 1;
-                Preload = (GameObject)Instantiate(Preload);
-                Preload.transform.parent = BigMap.transform;
-                Preload.transform.localPosition = new Vector3(0, 0, 0);
-                Preload.transform.localScale = new Vector3(1, 1, 1);
+                GameObject preload = (GameObject)Instantiate(Preload);
+                preload.transform.parent = BigMap.transform;
+                preload.transform.localPosition = new Vector3(0, 0, 0);
+                preload.transform.localScale = new Vector3(1, 1, 1);
                 this.gameObject.SetActive(false);
                 isOk = false;
             }
@@ -208,10 +208,10 @@ public class CustomUi : MonoBehaviour {
                 MainInfro.GameModel = MainValue.MODE_SHENGCUN;
                 MainInfro.Custom = 1;
                 MainInfro.Sence = 1;
-                Preload = (GameObject)Instantiate(Preload);
-                Preload.transform.parent = BigMap.transform;
-                Preload.transform.localPosition = new Vector3(0, 0, 0);
-                Preload.transform.localScale = new Vector3(1, 1, 1);
+                GameObject preload = (GameObject)Instantiate(Preload);
+                preload.transform.parent = BigMap.transform;
+                preload.transform.localPosition = new Vector3(0, 0, 0);
+                preload.transform.localScale = new Vector3(1, 1, 1);
                 this.gameObject.SetActive(false);
                 isOk = false;
             }
@@ -255,10 +255,10 @@ public class CustomUi : MonoBehaviour {
                 MainInfro.Custom = Num;
                 MainInfro.Sence = Them;
                 MainUi.HardLv = 1;
-                Preload = (GameObject)Instantiate(Preload);
-                Preload.transform.parent = BigMap.transform;
-                Preload.transform.localPosition = new Vector3(0, 0, 0);
-                Preload.transform.localScale = new Vector3(1, 1, 1);
+                GameObject preload = (GameObject)Instantiate(Preload);
+                preload.transform.parent = BigMap.transform;
+                preload.transform.localPosition = new Vector3(0, 0, 0);
+                preload.transform.localScale = new Vector3(1, 1, 1);
                 this.gameObject.SetActive(false);
                 isOk = false;
             }

@@ -193,17 +193,17 @@ public class MainUi :MonoBehaviour {
 
         if (MainInfro.GameModel == MainValue.MODE_RENWU)
         {
-            if (Miter > 100 & HardLv != 2)
+            if (Miter > 400 & HardLv != 4)
             {
-                SpeedLv = 2;
+                SpeedLv = 4;
             }
             else if (Miter > 200 & HardLv != 3)
             {
                 SpeedLv = 3;
             }
-            else if (Miter > 400 & HardLv != 4)
+            else if (Miter > 100 & HardLv != 2)
             {
-                SpeedLv = 4;
+                SpeedLv = 2;
             }
             
             if (CoundAdd > MaxCount + 5)
@@ -238,7 +238,7 @@ public class MainUi :MonoBehaviour {
                     isNoEnmy = true;
                     isNoFall = true;
                     Scour += MainInfro.Sence * 6000 + 3000;
-                    BossHp = MainInfro.Sence * 5000 + 3000;
+                    BossHp = (MainInfro.Sence + 1) * 5000 + 3000;
                     MainInfro.Sence++;
                     BossHpMax = BossHp;
                     mainsc.SetNextSence();
@@ -309,7 +309,7 @@ public class MainUi :MonoBehaviour {
             {
                 NowScour += 10;
             }
-            else if (ff > 1)
+            else if (ff > 0)
             {
                 NowScour++;
             }

@@ -67,6 +67,8 @@ public class PusePanelButton : MonoBehaviour {
         else if (button == Button.retu)
         {
             Time.timeScale = 1;
+            if (MainInfro.is_Heart_infinite == 1 || MainInfro.Heart_Number >= 1)
+            {
                 if (MainInfro.is_Heart_infinite == 0)
                 {
                     if (MainInfro.Heart_Number == 5 ||
@@ -82,14 +84,12 @@ public class PusePanelButton : MonoBehaviour {
 
                     PlayerPrefs.SetInt(MainValue.HEART_NUMBER, MainInfro.Heart_Number);
                 }
-                if (MainInfro.is_Heart_infinite == 1 || MainInfro.Heart_Number >= 1)
-                {
-                    Application.LoadLevel(MainInfro.Sence);
-                }
+                Application.LoadLevel(MainInfro.Sence);
+            }
         }
         else if (button == Button.back)
         {
-            if (MainInfro.is_Heart_infinite == 0)
+            if (MainInfro.is_Heart_infinite == 0 && MainInfro.Heart_Number > 0)
             {
                 if (MainInfro.Heart_Number == 5 ||
                     MainInfro.Heart_SaveTime - (int)(DateTime.Now.Ticks / 10000000L) <= 0)

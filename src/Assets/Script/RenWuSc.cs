@@ -183,7 +183,7 @@ public class RenWuSc : MonoBehaviour {
         for (int i = 0; i < data.Length; i++)
         {
             resultes[i] = data[i].Split(new char[] { ',' });
-            Debug.Log("" + resultes[i]);
+            Debug.Log(string.Join(",", resultes[i]));
         }
         
         RenWu = resultes[MainInfro.Custom];

@@ -46,7 +46,7 @@ public class goldSc : MonoBehaviour {
 				vy=vx*Q;
 				if(vx1>0 && vy1<=0){
 					vx=vx;
-				}else if (vy1>0 && vx1<0){
+				}else if (vy1>=0 && vx1<0){
 					vx=-vx-Player_Sc.Pspeed;
 					vy=-vy;
 				}else if (vy1>=0 && vx1>0 ){
@@ -57,9 +57,9 @@ public class goldSc : MonoBehaviour {
 				}
 				transform.Translate(-vx*50f*Time.deltaTime,-vy*50f*Time.deltaTime,0);
 			}else if(vy1<0){
-				transform.Translate(0,-0.1f,0);
-			}else{
 				transform.Translate(0,0.1f,0);
+			}else{
+				transform.Translate(0,-0.1f,0);
 			}
 			}
 		}

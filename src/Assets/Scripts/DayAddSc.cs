@@ -43,6 +43,7 @@ public class DayAddSc : MonoBehaviour
 		myObject=this.gameObject;
 		nowDay=System.DateTime.Now.DayOfYear;
 		oldDay=PlayerPrefs.GetInt(oldStr,0);
+		if(oldDay>nowDay) oldDay-=DateTime.IsLeapYear(DateTime.Now.Year-1)?366:365;
 		cDay=PlayerPrefs.GetInt(datStr,1);
 		
 		if(nowDay-oldDay==1)

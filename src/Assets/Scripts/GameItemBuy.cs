@@ -74,7 +74,7 @@ public class GameItemBuy : MonoBehaviour
 			SendToAndroid.Instance.Send(SendToAndroid.Instance.BuyLiftBtnPause);
 		}
 		
-		if(obj == Bu_defen && BuyDef(MainInfro.defen_pay))
+		if(obj == Bu_defen && MainInfro.defen_number<99 && BuyDef(MainInfro.defen_pay))
 		{
 			if(MainInfro.defen_number<99)
 			{
@@ -82,7 +82,7 @@ public class GameItemBuy : MonoBehaviour
 				PlayerPrefs.SetInt(MainValue.PREDEFEN,MainInfro.defen_number);
 			}
 		}
-		else if(obj == Bu_skillban && BuySkill(MainInfro.skillban_pay))
+		else if(obj == Bu_skillban && (MainInfro.skillban_number>=99 || BuySkill(MainInfro.skillban_pay)))
 		{
 			if(MainInfro.skillban_number<99)
 			{
@@ -90,7 +90,7 @@ public class GameItemBuy : MonoBehaviour
 				PlayerPrefs.SetInt(MainValue.PRESKILLBAN,MainInfro.skillban_number);
 			}
 		}
-		else if(obj == Bu_dargon && BuyDragon(MainInfro.dargon_pay))
+		else if(obj == Bu_dargon && (MainInfro.dargon_number>=99 || BuyDragon(MainInfro.dargon_pay)))
 		{
 			if(MainInfro.dargon_number<99)
 			{
@@ -98,7 +98,7 @@ public class GameItemBuy : MonoBehaviour
 				PlayerPrefs.SetInt(MainValue.PREDARGON,MainInfro.dargon_number);
 			}
 		}
-		else if(obj == Bu_hpadd && BuyCry(MainInfro.hpadd_pay))
+		else if(obj == Bu_hpadd && MainInfro.hpadd_number<99 && BuyCry(MainInfro.hpadd_pay))
 		{
 			if(MainInfro.hpadd_number<99)
 			{

@@ -247,7 +247,7 @@ public class MainSc_02 : MonoBehaviour {
 				if(Luocha[GroundCC]<MainLo[6]){
 					if(MainUi.P_y==-1.3f){
 						if(UnityEngine.Random.Range(0,2)>0){
-						MainUi.P_y=MainUi.P_y+0.5f;
+						MainUi.P_y=-0.8f;
 						}else{
 						MainUi.P_y=MainUi.P_y-0.5f;
 						}
@@ -377,7 +377,7 @@ public class MainSc_02 : MonoBehaviour {
     {
         int Sb = UnityEngine.Random.Range(0, coinedate.coinlist.Length);
         float ix = px;
-        float iy = py + coinedate.coinlist.Length * 0.3f + (UnityEngine.Random.Range(-1, 1) * 0.3f);
+        float iy = py + coinedate.coinlist.Length * 0.3f + (UnityEngine.Random.Range(-1, 2) * 0.3f);
         int[][] gd = coinedate.coinlist[Sb];
         for (int i = 0; i < (gd).Length; i++)
         {

@@ -60,22 +60,22 @@ public class PuseButton : MonoBehaviour {
 	void PressRetu(GameObject obj) {
 		SendToAndroid.Instance.Send(SendToAndroid.Instance.ReplayBtnPause);
 		Time.timeScale = 1;
-		if (MainInfro.is_Heart_infinite == 0) {
-			if(MainInfro.Heart_Number == 5 || MainInfro.Heart_SaveTime - (int)(DateTime.Now.Ticks / 10000000) <= 0) {
-				MainInfro.Heart_SaveTime = (int)(DateTime.Now.AddMinutes(15).Ticks / 10000000);
-				PlayerPrefs.SetInt(MainValue.TIME_HEART,(int)(DateTime.Now.AddMinutes(15).Ticks / 10000000));
-			}
-			MainInfro.Heart_Number --;
-			PlayerPrefs.SetInt(MainValue.HEART_NUMBER,MainInfro.Heart_Number);
-		}
 		if(MainInfro.is_Heart_infinite == 1 || MainInfro.Heart_Number >= 1) {
+			if (MainInfro.is_Heart_infinite == 0) {
+				if(MainInfro.Heart_Number == 5 || MainInfro.Heart_SaveTime - (int)(DateTime.Now.Ticks / 10000000) <= 0) {
+					MainInfro.Heart_SaveTime = (int)(DateTime.Now.AddMinutes(15).Ticks / 10000000);
+					PlayerPrefs.SetInt(MainValue.TIME_HEART,(int)(DateTime.Now.AddMinutes(15).Ticks / 10000000));
+				}
+				MainInfro.Heart_Number --;
+				PlayerPrefs.SetInt(MainValue.HEART_NUMBER,MainInfro.Heart_Number);
+			}
 			Application.LoadLevel(MainInfro.Sence);
 		}
 	}
 
 	void PressBack(GameObject obj) {
 		SendToAndroid.Instance.Send(SendToAndroid.Instance.BackMainMenuBtnPause);
-		if (MainInfro.is_Heart_infinite == 0) {
+		if (MainInfro.is_Heart_infinite == 0 && MainInfro.Heart_Number > 0) {
 			if(MainInfro.Heart_Number == 5 || MainInfro.Heart_SaveTime - (int)(DateTime.Now.Ticks / 10000000) <= 0) {
 				MainInfro.Heart_SaveTime = (int)(DateTime.Now.AddMinutes(15).Ticks / 10000000);
 				PlayerPrefs.SetInt(MainValue.TIME_HEART,(int)(DateTime.Now.AddMinutes(15).Ticks / 10000000));

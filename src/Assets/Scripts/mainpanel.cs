@@ -97,6 +97,7 @@ public class mainpanel : MonoBehaviour {
 		nowDay = DateTime.Now.DayOfYear;		
 
 		oldDay = PlayerPrefs.GetInt(oldStr,0);
+		if(oldDay > nowDay) oldDay -= DateTime.IsLeapYear(DateTime.Now.Year - 1) ? 366 : 365;
 		
 		Debug.Log("nowDay"+nowDay);
 		
@@ -415,7 +416,7 @@ public class mainpanel : MonoBehaviour {
 
 
 
-		if (obj == Bu_defen && BuyCry (MainInfro.defen_pay)) {//买防御
+		if (obj == Bu_defen && MainInfro.defen_number < 99 && BuyCry (MainInfro.defen_pay)) {//买防御
 			if (MainInfro.defen_number < 99) {
 				
 				MainInfro.defen_number ++;
@@ -438,7 +439,7 @@ public class mainpanel : MonoBehaviour {
 				PlayerPrefs.SetInt(MainValue.PREDARGON, MainInfro.dargon_number);
 
 			}
-		} else if (obj == Bu_hpadd && BuyCry (MainInfro.hpadd_pay)) {
+		} else if (obj == Bu_hpadd && MainInfro.hpadd_number < 99 && BuyCry (MainInfro.hpadd_pay)) {
 			
 			if (MainInfro.hpadd_number < 99) {
 				MainInfro.hpadd_number ++;

@@ -194,7 +194,7 @@ public class Xn_Sc : MonoBehaviour {
 			if((MainUi.BossHp>=0.7f*MainUi.BossHpMax&&MainUi.BossHp<0.9f*MainUi.BossHpMax)||MainUi.Miter>=100)
 			{
 					timeLimit=20;
-					BossLv=2;
+					BossLv=1;
                     MainUi.SpeedLv = 2;
 				    MainUi.HardLv++;
  			}

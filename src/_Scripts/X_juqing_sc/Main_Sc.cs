@@ -28,7 +28,8 @@ public class Main_Sc : MonoBehaviour {
         if (MainUi.G_count < 2)
         {
             int qqq;
-            for (qqq = 0; qqq < 2 - MainUi.G_count; qqq++)
+            int lack = 2 - MainUi.G_count;
+            for (qqq = 0; qqq < lack; qqq++)
             {
                 Micount = UnityEngine.Random.Range(6, 16);
                 FarAway = UnityEngine.Random.Range(1.9f, 3.5f);

@@ -407,6 +407,7 @@ public class Player_Sc : MonoBehaviour {
 								isHigh = false;
 								isXi = false;
 								MainUi.isNoFall = false;
+								MainUi.HardLv = oldHard;
 								if (Action == AC_FLY) {
 										Action = AC_RUN;
 								}

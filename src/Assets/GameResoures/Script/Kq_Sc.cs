@@ -278,7 +278,7 @@ public class Kq_Sc : MonoBehaviour
             {
                 timeLimit = 20;//改变难度
                 aclimit = 15;
-                BossLv = 3;
+                BossLv = 1;
                 MainUi.SpeedLv = 2;//改变难度系数小点随着时间的推移跟加大
                 MainUi.HardLv += 1;
                 return;
@@ -290,7 +290,7 @@ public class Kq_Sc : MonoBehaviour
             {
                 timeLimit = 15;//改变难度
                 aclimit = 15;
-                BossLv = 3;
+                BossLv = 2;
                 MainUi.HardLv += 1;
                 MainUi.SpeedLv = 3;//改变难度系数小点随着时间的推移跟加大
                 return;

@@ -324,8 +324,8 @@ public class MainSc05 : MonoBehaviour {
                     }
                 }
                 StageAdd();
+                M_x += 1f;
             }
-            M_x += 1f;
         }
     }
 

@@ -290,6 +290,7 @@ public class Act_Sc : MonoBehaviour {
 					GameObject fire = (GameObject)Instantiate (Sjian,new Vector3(mtransform.position.x,mtransform.position.y-0.05f,mtransform.position.z), Sjian.transform.rotation);
 					fire.transform.Rotate (0, 0, 10);
 					fire = (GameObject)Instantiate (Sjian,new Vector3(mtransform.position.x,mtransform.position.y-0.05f,mtransform.position.z), Sjian.transform.rotation);
+					fire.transform.Rotate (0, 0, -10);
 				}else if(MainInfro.LV_ACHER>=MainValue.INFO_ACHER_SKILLLV2){
 					GameObject fire = (GameObject)Instantiate (Sjian,new Vector3(mtransform.position.x,mtransform.position.y-0.05f,mtransform.position.z), Sjian.transform.rotation);
 					fire.transform.Rotate (0, 0, 15);

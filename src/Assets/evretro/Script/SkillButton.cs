@@ -26,9 +26,10 @@ public class SkillButton : MonoBehaviour {
 	{
 		if (SkillWhat==1)
 		{
-			if (MainInfro.dargon_number>=1&&Player_Sc.Action!=Player_Sc.AC_FLY)
+			if (MainInfro.dargon_number>=1&&Player_Sc.Action!=Player_Sc.AC_FLY&&MainInfro.GoldNumber>=100)
 			{
 				MainInfro.GoldNumber-=100;
+				PlayerPrefs.SetInt(MainValue.PREGOLD,MainInfro.GoldNumber);
 				Instantiate(Dragon,new Vector3(play.transform.position.x-7,play.transform.position.y,Dragon.transform.position.z),Dragon.transform.rotation);
 				MainUi.DrangonNumber++;
 				GameStatic.R_Dragon=GameStatic.R_Dragon+1;

@@ -110,7 +110,7 @@ public class GameOverButton : MonoBehaviour {
 						SendToAndroid.Instance.Send (SendToAndroid.Instance.ScoreScene);
 						jiesuan ();
 						
-						if (MainInfro.is_Heart_infinite == 0) {
+						if (MainInfro.is_Heart_infinite == 0 && MainInfro.Heart_Number > 0) {
 				
 								if (MainInfro.Heart_Number == 5 || (MainInfro.Heart_SaveTime - (int)(DateTime.Now.Ticks /10000000))<= 0) {
 										MainInfro.Heart_SaveTime = (int)(DateTime.Now.AddMinutes (15).Ticks /10000000);
@@ -152,7 +152,7 @@ public class GameOverButton : MonoBehaviour {
 						gameOver.SetActive (false);
 						MainInfro.isFailed = false;
 				} else if (style == Style.Retu) {
-			
+					if (MainInfro.is_Heart_infinite == 1 || MainInfro.Heart_Number >= 1) {
 						if (MainInfro.is_Heart_infinite == 0) {
 				
 								if (MainInfro.Heart_Number == 5 || (MainInfro.Heart_SaveTime - (int)(DateTime.Now.Ticks / 10000000))<= 0) {
@@ -169,6 +169,7 @@ public class GameOverButton : MonoBehaviour {
 						}
 			
 						Application.LoadLevel (MainInfro.Sence);
+					}
 				}
 		}
 	private void PayCry ()
