@@ -102,6 +102,20 @@ public class RunEndTests
 		Assert.Contains("Success", nums.Select(Text));
 		Assert.Equal(nums.Count(n => Text(n) == "Success"), RenWuSc.isComplet);
 		Assert.Equal(0, Engine.errors);
+
+		// A dragon used in one run does not count for the next one's dragon mission (level 8)
+		Level(new[] { "unlocknum=8", "pregold=100" }, "Bu_Game_Begin", "cub0");
+		Host.Frames(2);
+		Host.Click("Skill_Dragon");
+		Host.Click("Bu_Puse");
+		Host.Click("Back_puse");
+		Host.Frames(2);
+		Host.Click("Bu_Game_Begin");
+		Host.Click("cub7");
+		for (int i = 0; i < 10 && Application.loadedLevel != 1; i++) Host.Frames(1);
+		Host.Frames(2);
+		Assert.Equal("Use Fire Dragon", Text("Title_Renwu_Infro2"));
+		Assert.Equal("0/1", Text("Title_Renwu_Num2"));
 	}
 
 	[Fact]
@@ -154,20 +168,22 @@ public class RunEndTests
 	[Fact]
 	public void R11_EndOfRunContinueReviveRetryAndBack()
 	{
-		// A task level run to its end: Continue saves stars and rewards, opens the next level and shows the results
+		// Level 9 run to its end: no pause over the results; Continue saves stars and rewards, opens the next level and shows the results
 		var o = Log();
-		Level(new string[0], "Bu_Game_Begin", "cub0");
+		Level(new[] { "unlocknum=9", "prehp=30" }, "Bu_Game_Begin", "cub8");
 		Until("GameOver", true);
 		Assert.True(Shown("GameOver_Conu"));
 		Assert.False(Shown("GameOver_Back") || Shown("GameOver_Reft") || Shown("GameOver_Retu"));
+		Host.Key(KeyCode.Escape, 1);
+		Assert.Equal(3000f, Host.Find("PusePanel").transform.localPosition.y);
 		int stars = RenWuSc.isComplet, killed = Killed();
 		Host.Click("GameOver_Conu");
 		Host.Frames(2);
 		Assert.Equal(0, Application.loadedLevel);
-		Assert.Equal(stars.ToString(), Game.Saved("customsour1"));
+		Assert.Equal(stars.ToString(), Game.Saved("customsour9"));
 		Assert.Equal(stars.ToString(), Game.Saved("startnumber"));
-		Assert.Equal((150 + 5 * stars).ToString(), Game.Saved("pregold"));
-		Assert.Equal("2", Game.Saved("unlocknum"));
+		Assert.Equal((150 + 45 * stars).ToString(), Game.Saved("pregold"));
+		Assert.Equal("10", Game.Saved("unlocknum"));
 		Assert.Equal(-200, X("SucessObject"));
 		Assert.Equal("Next", Text("Next_label"));
 		Assert.Equal("+" + MainInfro.GoldAdd_Scour, Text("Sucess_La_GoldAdd"));
@@ -175,7 +191,8 @@ public class RunEndTests
 		Assert.Equal(stars > 0 ? Color.white : Color.black, Sprite("Sucess_Renwu_s1").color);
 		Assert.Contains("android: SendWithStateInfo", o.ToString());
 		Host.Click("Next_Button");
-		Assert.Equal(2, MainInfro.Custom);
+		Assert.Equal(10, MainInfro.Custom);
+		Assert.Equal(1, MainInfro.Sence); // level 10 is still chapter one's
 		Assert.Equal(0, Engine.errors);
 
 		// A fall into a gap: Revive for 10 crystals, then too few; Retry and Back each spend a life

@@ -184,8 +184,8 @@ public class CustomUi : MonoBehaviour {
         }
         else
         {
-            sen = MainInfro.Custom + 1;
-            them = sen / 10 + 1;
+            sen = MainInfro.Custom < 40 ? MainInfro.Custom + 1 : 40;
+            them = (sen - 1) / 10 + 1;
         }
 
         if (MainInfro.Heart_Number >= 1 || MainInfro.is_Heart_infinite == 1)

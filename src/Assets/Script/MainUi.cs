@@ -604,7 +604,7 @@ public class MainUi :MonoBehaviour {
     //暂停游戏
     public void PuseGame()
     {
-        if (!isPuse)
+        if (!isPuse && !GameOver.activeSelf)
         {
             isPuse = true;
             Time.timeScale = 0;
@@ -613,7 +613,7 @@ public class MainUi :MonoBehaviour {
             SendToAndroid.Instance.Send(SendToAndroid.Instance.GamePauseBtn);
             SendToAndroid.Instance.Send(SendToAndroid.Instance.GamePauseScene);
         }
-        else {
+        else if (isPuse) {
             isPuse = false;
             Time.timeScale = 1;
             PusePlanel.transform.localPosition = new Vector3(PusePlanel.transform.localPosition.x, 3000, 0);

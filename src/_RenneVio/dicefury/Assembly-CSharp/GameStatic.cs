@@ -40,5 +40,6 @@ public class GameStatic : MonoBehaviour
 			C_Ferve = 0;
 			D_YuanCheng = 0;
 			R_Jy = 0;
+			R_Dragon = 0;
 	}
 }
