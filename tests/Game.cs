@@ -1,6 +1,7 @@
 // Starts the host from a save of the test's own and drives it as a player does.
 using System;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -39,4 +40,15 @@ public static class Game
 	public static int Killed() { return GameStatic.R_Ty + GameStatic.R_Lr + GameStatic.R_Yz; }
 
 	public static bool Shown(string name) { GameObject go = Host.Find(name); return go != null && go.activeInHierarchy; }
+
+	// One step of a run: where the ground ends just ahead a jump, again from its top (the wizard held, gliding, as he falls), else an attack or two frames
+	public static void Step(bool attack)
+	{
+		GameObject p = Host.Find("player");
+		float x = p.transform.position.x + 0.6f, v = p.rigidbody.velocity.y;
+		bool ground = Engine.objects.Any(o => o && o.name.StartsWith("G_") && o.collider is BoxCollider b && Math.Abs(o.transform.position.x + b.center.x - x) < b.size.x / 2);
+		if (!ground && v < 0.5f && Player_Sc.Action != Player_Sc.AC_DEAD) Host.Key(KeyCode.Space, v < -0.5f && MainInfro.whatPlayer == "magic" ? 90 : 10);
+		else if (attack) Host.Key(KeyCode.W, 1);
+		else Host.Frames(2);
+	}
 }

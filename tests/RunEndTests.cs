@@ -22,17 +22,6 @@ public class RunEndTests
 		for (int i = 0; i < 10 && Application.loadedLevel != 1; i++) Host.Frames(1);
 	}
 
-	// One step of a run: where the ground ends just ahead a jump, again from its top (the wizard held, gliding, as he falls), else an attack or two frames
-	internal static void Step(bool attack)
-	{
-		GameObject p = Host.Find("player");
-		float x = p.transform.position.x + 0.6f, v = p.rigidbody.velocity.y;
-		bool ground = Engine.objects.Any(o => o && o.name.StartsWith("G_") && o.collider is BoxCollider b && Math.Abs(o.transform.position.x + b.center.x - x) < b.size.x / 2);
-		if (!ground && v < 0.5f && Player_Sc.Action != Player_Sc.AC_DEAD) Host.Key(KeyCode.Space, v < -0.5f && MainInfro.whatPlayer == "magic" ? 90 : 10);
-		else if (attack) Host.Key(KeyCode.W, 1);
-		else Host.Frames(2);
-	}
-
 	// Plays until the object shows, or lets the hero run on until it does (he falls at the first gap)
 	static void Until(string name, bool play)
 	{

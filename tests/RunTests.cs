@@ -83,7 +83,7 @@ public class RunTests
 		var heights = new HashSet<float>();
 		for (int i = 0; i < 2500 && MainUi.Miter <= 200; i++)
 		{
-			RunEndTests.Step(true);
+			Step(true);
 			heights.Add(MainUi.P_y);
 		}
 		Assert.Contains(-0.8f, heights);
