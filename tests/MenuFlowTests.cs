@@ -21,7 +21,7 @@ public class MenuFlowTests
 	}
 
 	[Fact]
-	public void M9_LevelSelectOpensChaptersAndLoadsALevel()
+	public void LevelSelectOpensChaptersAndLoadsALevel()
 	{
 		var o = Log();
 		Title("unlocknum=3", "customsour2=2");
@@ -57,7 +57,7 @@ public class MenuFlowTests
 	}
 
 	[Fact]
-	public void M10_SurvivalUnlocksForCrystalsAndCountsDown()
+	public void SurvivalUnlocksForCrystalsAndCountsDown()
 	{
 		Title("precry=40", "pregold=1000", In("pretimeshengcun", 3));
 		Assert.StartsWith("0:00:0", Text("La_Shengcun_Time"));
@@ -81,7 +81,7 @@ public class MenuFlowTests
 	}
 
 	[Fact]
-	public void M11_HeroInfoFollowsTheHeroAndAPaidLevelUp()
+	public void HeroInfoFollowsTheHeroAndAPaidLevelUp()
 	{
 		Title("acher=2");
 		Host.Click("Bu_lvup_info");
@@ -105,7 +105,7 @@ public class MenuFlowTests
 	}
 
 	[Fact]
-	public void M12_UpgradesCostGoldAndLastAcrossARestart()
+	public void UpgradesCostGoldAndLastAcrossARestart()
 	{
 		Title("pregold=1900");
 		Host.Click("Up_Drangon");
@@ -131,7 +131,7 @@ public class MenuFlowTests
 	}
 
 	[Fact]
-	public void M13_ModeButtonsSetTheModeAndShowPreload()
+	public void ModeButtonsSetTheModeAndShowPreload()
 	{
 		Title();
 		Host.Click("Bu_lvup_info");
@@ -150,7 +150,7 @@ public class MenuFlowTests
 	}
 
 	[Fact]
-	public void M14_ResultsAfterARun()
+	public void ResultsAfterARun()
 	{
 		// Survival: dead, no crystals to revive, Back: the rank letter and Retry, a life spent; back to level select
 		Title("shengcunlock=1", "prehp=1", "prerank=4");
@@ -181,7 +181,7 @@ public class MenuFlowTests
 	}
 
 	[Fact]
-	public void M15_PaymentsReachEveryMenuReceiverAndTheFirstAddsTheGift()
+	public void PaymentsReachEveryMenuReceiverAndTheFirstAddsTheGift()
 	{
 		var o = Log();
 		Title();
@@ -228,7 +228,7 @@ public class MenuFlowTests
 	}
 
 	[Fact]
-	public void M16_MenuReportsItsEventsToAndroid()
+	public void MenuReportsItsEventsToAndroid()
 	{
 		var o = Log();
 		Title();
@@ -248,7 +248,7 @@ public class MenuFlowTests
 	}
 
 	[Fact]
-	public void M17_TutorialHintsAttackThenJump()
+	public void TutorialHintsAttackThenJump()
 	{
 		Title("prenewplayer=0");
 		Host.Click("Bu_Game_Begin");
@@ -266,7 +266,7 @@ public class MenuFlowTests
 	}
 
 	[Fact]
-	public void L1_EquipmentFromTheExampleInventory()
+	public void EquipmentFromTheExampleInventory()
 	{
 		Title();
 		InvEquipment eq = Host.Find("Equipment").GetComponent<InvEquipment>();

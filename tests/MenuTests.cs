@@ -7,7 +7,7 @@ using static Game;
 public class MenuTests
 {
 	[Fact]
-	public void M1_MenuShowsTheSaveAndTheNextStartWhatWasSaved()
+	public void MenuShowsTheSaveAndTheNextStartWhatWasSaved()
 	{
 		Game.Start(Today, "pregold=1234", "precry=56", "prerank=2", "startnumber=7", "acher=1", "preyplay=acher");
 		Host.Click("BeginButton");
@@ -27,7 +27,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void M2_TitleOpensTheMapPaysNothingAndQuits()
+	public void TitleOpensTheMapPaysNothingAndQuits()
 	{
 		Game.Start(Today, "precry=56");
 		Host.Click("TopUpButton");
@@ -55,7 +55,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void M3_PanelsOpenAndGoBack()
+	public void PanelsOpenAndGoBack()
 	{
 		Game.Start(Today, "precry=5");
 		Host.Click("BeginButton");
@@ -82,7 +82,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void M4_HeroesCycleAndUnlockForCrystals()
+	public void HeroesCycleAndUnlockForCrystals()
 	{
 		Game.Start(Today, "precry=25", "warrior=2");
 		Host.Click("BeginButton");
@@ -110,7 +110,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void M5_MusicAndSoundSwitch()
+	public void MusicAndSoundSwitch()
 	{
 		Game.Start(Today);
 		Host.Click("BeginButton");
@@ -131,7 +131,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void M6_ShopBuysWithCrystalsAndGold()
+	public void ShopBuysWithCrystalsAndGold()
 	{
 		Game.Start(Today, "pregold=1700", "precry=15", "isfirst=1");
 		Host.Click("BeginButton");
@@ -169,7 +169,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void M7_DailyRewardOncePerDay()
+	public void DailyRewardOncePerDay()
 	{
 		int today = DateTime.Now.DayOfYear;
 		Game.Start("OldDay=" + (today - 1), "LoadDay=1", "pregold=100");
@@ -200,7 +200,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void M8_LivesComeBackAndAreBought()
+	public void LivesComeBackAndAreBought()
 	{
 		Game.Start(Today, "preheartnumber=3", In("pretimeheart", 2), "precry=15");
 		Host.Click("BeginButton");

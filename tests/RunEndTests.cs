@@ -31,7 +31,7 @@ public class RunEndTests
 	}
 
 	[Fact]
-	public void R8_ShopInThePauseBuysWithCrystalsOrGold()
+	public void ShopInThePauseBuysWithCrystalsOrGold()
 	{
 		var o = Log();
 		Level(new[] { "precry=25", "pregold=1300" }, "Bu_Game_Begin", "cub0");
@@ -71,7 +71,7 @@ public class RunEndTests
 	}
 
 	[Fact]
-	public void R9_MissionsFromRenwuShowProgressAndStars()
+	public void MissionsFromRenwuShowProgressAndStars()
 	{
 		Level(new string[0], "Bu_Game_Begin", "cub0");
 		Host.Frames(2);
@@ -108,7 +108,7 @@ public class RunEndTests
 	}
 
 	[Fact]
-	public void R10_PauseStopsTimeSwitchesSoundAndSpendsALifeToLeave()
+	public void PauseStopsTimeSwitchesSoundAndSpendsALifeToLeave()
 	{
 		Level(new string[0], "Bu_Game_Begin", "cub0");
 		Host.Frames(30);
@@ -155,7 +155,7 @@ public class RunEndTests
 	}
 
 	[Fact]
-	public void R11_EndOfRunContinueReviveRetryAndBack()
+	public void EndOfRunContinueReviveRetryAndBack()
 	{
 		// Level 9 run to its end: no pause over the results; Continue saves stars and rewards, opens the next level and shows the results
 		var o = Log();
@@ -209,7 +209,7 @@ public class RunEndTests
 	}
 
 	[Fact]
-	public void R12_SurvivalBossesAttackFallAndRankS()
+	public void SurvivalBossesAttackFallAndRankS()
 	{
 		// A strong wizard (saved upgrades) in survival, unlocked by its save key
 		Level(new[] { "shengcunlock=1", "preyplay=magic", "magic=5", "preyboom=1000", "prehp=50" }, "Bu_Shengcun");
@@ -254,7 +254,7 @@ public class RunEndTests
 	}
 
 	[Fact]
-	public void R13_HelpersDoTheirPart()
+	public void HelpersDoTheirPart()
 	{
 		Game.Start(Today, "pregold=105", "preyplay=magic", "magic=1");
 		Host.Click("BeginButton");
@@ -316,7 +316,7 @@ public class RunEndTests
 	}
 
 	[Fact]
-	public void R14_OlderBuildersLayGroundCoinsAndMonstersAhead()
+	public void OlderBuildersLayGroundCoinsAndMonstersAhead()
 	{
 		bool drift = false;
 		foreach (Type type in new[] { typeof(Main_Sc), typeof(MainSc03), typeof(MainSc04), typeof(MainSc05) })

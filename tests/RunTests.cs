@@ -47,7 +47,7 @@ public class RunTests
 	}
 
 	[Fact]
-	public void R1_RunLaysGroundFollowsTheHeroAndShowsTheHud()
+	public void RunLaysGroundFollowsTheHeroAndShowsTheHud()
 	{
 		GameObject player = Enter("cub0");
 		Assert.NotNull(player.GetComponent<Player_Sc>());
@@ -104,7 +104,7 @@ public class RunTests
 	}
 
 	[Fact]
-	public void R2_JumpsLandsAndFallsIntoAGap()
+	public void JumpsLandsAndFallsIntoAGap()
 	{
 		GameObject player = Enter("cub0");
 		Host.Touch(100, 240, 1);
@@ -138,7 +138,7 @@ public class RunTests
 	}
 
 	[Fact]
-	public void R3_AttacksByHeroAndLevelAndTheSuperAttack()
+	public void AttacksByHeroAndLevelAndTheSuperAttack()
 	{
 		// hero, level, its shot, how many: below and above the MainValue.INFO_*_ACTLV steps
 		var plain = new[] {
@@ -179,7 +179,7 @@ public class RunTests
 	}
 
 	[Fact]
-	public void R4_EachMonsterKindActsDiesDropsAndCounts()
+	public void EachMonsterKindActsDiesDropsAndCounts()
 	{
 		GameObject player = Enter("cub0", "prehp=30");
 		Vector3 last = Vector3.zero;
@@ -228,7 +228,7 @@ public class RunTests
 	}
 
 	[Fact]
-	public void R5_CoinsOrbsItemsAndObstacles()
+	public void CoinsOrbsItemsAndObstacles()
 	{
 		GameObject player = Enter("cub0");
 		// a coin: gold, MP and score
@@ -287,7 +287,7 @@ public class RunTests
 	}
 
 	[Fact]
-	public void R6_ComboCountsHitsAndFeverStartsAndEnds()
+	public void ComboCountsHitsAndFeverStartsAndEnds()
 	{
 		GameObject player = Enter("cub0");
 		Func<GameObject, float> ahead = m => m.transform.position.x - player.transform.position.x;
@@ -328,7 +328,7 @@ public class RunTests
 	}
 
 	[Fact]
-	public void R7_SkillButtonsSpendTheirItemsAndAct()
+	public void SkillButtonsSpendTheirItemsAndAct()
 	{
 		GameObject player = Enter("cub0", "pregold=150", "preyhpadd=1");
 		Assert.Equal("2", Text("Skill_Dragon_Number"));
