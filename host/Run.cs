@@ -144,7 +144,7 @@ public static class Run
 		{
 			GameObject parent = i < 2 ? Button(pads[i], help) : help;
 			GameObject hint = Hidden(Sprite("Help_Num" + (i + 1), parent, "help" + (i + 1)).gameObject);
-			if (i < 2) Add<ContrButton>(parent).ob1 = hint;
+			if (i < 2) Add<ContrButton>(parent).hint = hint;
 			Set(helpSc, "Help_Num" + (i + 1), hint);
 		}
 		TouchAre touch = Add<TouchAre>(Obj("TouchAre", root));

@@ -2,22 +2,22 @@ using UnityEngine;
 
 public class ContrButton : MonoBehaviour {
 
-	public GameObject ob1;
+	public GameObject hint;
 
 	void OnClick()
 	{
-		if (ob1.transform.parent.gameObject.name=="Act")
+		if (hint.transform.parent.gameObject.name=="Act")
 		{
 			SendToAndroid.Instance.Send(SendToAndroid.Instance.AttackBtn);
 		}
-		else if (ob1.transform.parent.gameObject.name=="Jump")
+		else if (hint.transform.parent.gameObject.name=="Jump")
 		{
 			SendToAndroid.Instance.Send(SendToAndroid.Instance.JumpBtn);
 		}
 
-		if (ob1.activeSelf)
+		if (hint.activeSelf)
 		{
-			ob1.SetActive(false);
+			hint.SetActive(false);
 		}
 	}
 }

@@ -584,7 +584,7 @@ public class MainUi :MonoBehaviour {
         comtime = 0;
         isCom = false;
         CoundAdd = 0;
-        NearLand = 0; ;
+        NearLand = 0;
         Hp = (int)MainInfro.HPMAX;        
         P_x = -5;
         P_y = -1.3f;

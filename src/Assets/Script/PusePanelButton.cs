@@ -14,8 +14,7 @@ public class PusePanelButton : MonoBehaviour {
         ui = Camera.mainCamera.GetComponent<MainUi>();
         if (button == Button.music)
         {
-            bool con = MainInfro.isMusic;
-            if (!con)
+            if (!MainInfro.isMusic)
             {
                 bc.spriteName = "music_p";
             }

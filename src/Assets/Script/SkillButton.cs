@@ -32,7 +32,7 @@ public class SkillButton : MonoBehaviour {
 				PlayerPrefs.SetInt(MainValue.PREGOLD,MainInfro.GoldNumber);
 				Instantiate(Dragon,new Vector3(play.transform.position.x-7,play.transform.position.y,Dragon.transform.position.z),Dragon.transform.rotation);
 				MainUi.DrangonNumber++;
-				GameStatic.R_Dragon=GameStatic.R_Dragon+1;
+				GameStatic.R_Dragon++;
 				act.SetAction();
 				MainInfro.dargon_number--;
 				PlayerPrefs.SetInt(MainValue.PREDARGON,MainInfro.dargon_number);

@@ -101,20 +101,12 @@ public class SkillMenuButton : MonoBehaviour {
 		}
 		else if (wich ==Wich.Speed)
 		{
-			Lv.text=string.Concat(new object[]
-			{
-				MainInfro.SpeedLv+1,
-				"/12"
-			});
+			Lv.text=""+(MainInfro.SpeedLv+1)+"/12";
 			NowLv=MainInfro.SpeedLv;
 		}
 		else if (wich==Wich.Act)
 		{
-			Lv.text=string.Concat(new object[]
-			{
-				MainInfro.AtkLv+1,
-				"/3"
-			});
+			Lv.text=""+(MainInfro.AtkLv+1)+"/3";
 			NowLv=MainInfro.AtkLv;
 		}
 		else if (wich==Wich.Def)
@@ -129,20 +121,12 @@ public class SkillMenuButton : MonoBehaviour {
 		}
 		else if (wich==Wich.MpAdd)
 		{
-			Lv.text=string.Concat(new object[]
-			{
-				MainInfro.MpAddLv+1f,
-				"/12"
-			});
+			Lv.text=""+(MainInfro.MpAddLv+1f)+"/12";
 			NowLv=(int)MainInfro.MpAddLv;
 		}
 		else if (wich==Wich.Item)
 		{
-			Lv.text=string.Concat(new object[]
-			{
-				MainInfro.ItemLv+1,
-				"/12"
-			});
+			Lv.text=""+(MainInfro.ItemLv+1)+"/12";
 			NowLv=MainInfro.ItemLv;
 		}
 		if (wich==Wich.Act)
@@ -155,16 +139,16 @@ public class SkillMenuButton : MonoBehaviour {
 			UpGold=100+NowLv*NowLv*30;
 			Gold.text=""+UpGold;
 		}
-		int num;
+		int maxLv;
 		if (wich==Wich.Act)
 		{
-			num=2;
+			maxLv=2;
 		}
 		else
 		{
-			num=11;
+			maxLv=11;
 		}
-		if (MainInfro.GoldNumber>=UpGold&&NowLv<num)
+		if (MainInfro.GoldNumber>=UpGold&&NowLv<maxLv)
 		{
 			if (!isAdle)
 			{

@@ -35,8 +35,8 @@ public class Bfw_Sc : MonoBehaviour {
 		bossfire=Resources.Load("Lighting") as GameObject;
 		play = GameObject.Find ("player");		
 		Mani = this.gameObject.GetComponent<tk2dAnimatedSprite>();
-		GameObject fy=Resources.Load("EnmyDead") as GameObject;
-		bulefire=fy.GetComponent<ParticleSystem>();
+		GameObject enmyDead=Resources.Load("EnmyDead") as GameObject;
+		bulefire=enmyDead.GetComponent<ParticleSystem>();
 		mtransform = this.transform;
 		creatItem=this.GetComponent<CreatItem>();
 		if(creatItem){

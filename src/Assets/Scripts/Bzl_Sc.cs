@@ -25,9 +25,9 @@ public class Bzl_Sc : MonoBehaviour
 				Dart = (GameObject)Resources.Load ("DartBreak");
 				Fire = (GameObject)Resources.Load ("FireBoom");
 				Mani = gameObject.GetComponent<tk2dAnimatedSprite> ();
-				GameObject poop = (GameObject)Resources.Load ("EnmyDead");
+				GameObject enmyDead = (GameObject)Resources.Load ("EnmyDead");
 				play = GameObject.Find ("player");
-				bulefire = poop.GetComponent<ParticleSystem> ();
+				bulefire = enmyDead.GetComponent<ParticleSystem> ();
 				mtransform = transform;
 				creatItem = GetComponent<CreatItem> ();
 				if (creatItem) {
@@ -38,7 +38,7 @@ public class Bzl_Sc : MonoBehaviour
 						Mani.color = MainUi.gcolor;
 				}
 				
-				Mani.animationCompleteDelegate = new tk2dAnimatedSprite.AnimationCompleteDelegate (LrAnimationComplete);
+				Mani.animationCompleteDelegate = LrAnimationComplete;
 		
 		}
 	
@@ -205,7 +205,7 @@ public class Bzl_Sc : MonoBehaviour
 		{
 				bx1 = mtransform.position.x;
 				by1 = mtransform.position.y;
-				bx3 = bx1 + 0.1f + 2f * Player_Sc.Pspeed * 14.285714f;
+				bx3 = bx1 + 0.1f + 2f * Player_Sc.Pspeed * (100f/7f);
 				by3 = by1;
 				bx2 = bx1 + (bx3 - bx1) / 2f;
 				by2 = by1 + 1f;
@@ -217,9 +217,9 @@ public class Bzl_Sc : MonoBehaviour
 				isDes = 2;
 				
 				MainUi.addHit ();
-				GameStatic.R_Lr += 1;
+				GameStatic.R_Lr++;
 				if (isJY) {
-						GameStatic.R_Jy += 1;
+						GameStatic.R_Jy++;
 						creatItem.ItemCreat ();
 				}
 				GameObject explosion = (GameObject)Instantiate (what, mtransform.position, Hurt.transform.rotation);

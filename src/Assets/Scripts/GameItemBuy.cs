@@ -119,16 +119,16 @@ public class GameItemBuy : MonoBehaviour
 	
 	public void flashItem()
 	{
-		Dargon_Number.text= MainInfro.dargon_number+string.Empty;
-		Skillban_Number.text=MainInfro.skillban_number+string.Empty;
-		Defen_Number.text=MainInfro.defen_number+string.Empty;
-		Hpadd_Number.text = MainInfro.hpadd_number+string.Empty;
+		Dargon_Number.text= MainInfro.dargon_number+"";
+		Skillban_Number.text=MainInfro.skillban_number+"";
+		Defen_Number.text=MainInfro.defen_number+"";
+		Hpadd_Number.text = MainInfro.hpadd_number+"";
 	}
 	
 	public void flashGold()
 	{
-		GoldNumber.text=MainInfro.GoldNumber+string.Empty;
-		CryNumber.text = MainInfro.CryNumber+string.Empty;
+		GoldNumber.text=MainInfro.GoldNumber+"";
+		CryNumber.text = MainInfro.CryNumber+"";
 	}
 	
 	public void GoldAdd(GameObject obj)

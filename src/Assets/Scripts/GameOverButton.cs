@@ -176,7 +176,7 @@ public class GameOverButton : MonoBehaviour {
 	{
 		using (AndroidJavaClass unity = new AndroidJavaClass ("com.unity3d.player.UnityPlayer")) {
 			using (AndroidJavaObject minstance = unity.GetStatic<AndroidJavaObject> ("currentActivity")) {
-				minstance.Call ("Pay", new object [1] {"7"});
+				minstance.Call ("Pay", new object[] {"7"});
 			}
 		}
 		}

@@ -10,6 +10,6 @@ public class GoldLable : MonoBehaviour {
 	
 	void FixedUpdate () 
 	{
-		label.text = string.Empty + MainInfro.GoldNumber;
+		label.text = "" + MainInfro.GoldNumber;
 		}
 	}

@@ -31,8 +31,8 @@ public class HL_Sc : MonoBehaviour
 		fire = (GameObject)Resources.Load("FireBoom");
 		play = GameObject.Find("player");
 		Mani = gameObject.GetComponent<tk2dAnimatedSprite>();
-		GameObject bullet=(GameObject)Resources.Load("EnmyDead");
-		bulefire= bullet.GetComponent<ParticleSystem>();
+		GameObject enmyDead=(GameObject)Resources.Load("EnmyDead");
+		bulefire= enmyDead.GetComponent<ParticleSystem>();
 		mtransform = transform;
 		creatItem = GetComponent<CreatItem>();
 		if(creatItem!=null)

@@ -29,7 +29,7 @@ public class HitScal : MonoBehaviour {
 						Animo ();
 
 						count = MainUi.HitCount;
-						label.text = count + string.Empty;
+						label.text = count + "";
 						if (!hitzi.gameObject.activeSelf) {
 
 								hitzi.gameObject.SetActive (true);

@@ -29,12 +29,12 @@ public class Jds_Sc : MonoBehaviour {
 		Fire=Resources.Load("FireBoom")as GameObject;
 		Ci=Resources.Load("EN_she") as GameObject;
 		Mani=gameObject.GetComponent<tk2dAnimatedSprite>();
-		GameObject obj=Resources.Load("EnmyDead")as GameObject;
-		bulefire=obj.GetComponent<ParticleSystem>();
+		GameObject enmyDead=Resources.Load("EnmyDead")as GameObject;
+		bulefire=enmyDead.GetComponent<ParticleSystem>();
 		mtransform=transform;
 		bx1=mtransform.position.x;//开始的x
 		by1=mtransform.position.y;//开始的Y
-		bx3=bx1+0.1f+2*Player_Sc.Pspeed*14.285714f;//抛出后的落地点
+		bx3=bx1+0.1f+2*Player_Sc.Pspeed*(100f/7f);//抛出后的落地点
 		by3=by1;
 		bx2=bx1+(bx3-bx1)/2;//控制点
 		by2=by1+1;
@@ -225,8 +225,8 @@ public class Jds_Sc : MonoBehaviour {
 			GameStatic.R_Jy++;
 			creatItem.ItemCreat();
 		}
-		GameObject obj=Instantiate(what,mtransform.position,Hurt.transform.rotation)as GameObject;
-		obj.transform.parent=mtransform;		
+		GameObject Hurtef=Instantiate(what,mtransform.position,Hurt.transform.rotation)as GameObject;
+		Hurtef.transform.parent=mtransform;		
 	}
 	//路径移动
 	bool MoveEvent()

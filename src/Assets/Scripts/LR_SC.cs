@@ -32,9 +32,9 @@ public class LR_SC : MonoBehaviour {
 		Dart=Resources.Load("DartBreak")as GameObject;
 		Fire=Resources.Load("FireBoom")as GameObject;
 		Mani=gameObject.GetComponent<tk2dAnimatedSprite>();
-		GameObject obj=Resources.Load("EnmyDead")as GameObject;
+		GameObject enmyDead=Resources.Load("EnmyDead")as GameObject;
 		play=GameObject.Find("player");
-		bulefire=obj.GetComponent<ParticleSystem>();
+		bulefire=enmyDead.GetComponent<ParticleSystem>();
 		mtransform=transform;
 		mrigidbody=rigidbody;
 		creatItem=GetComponent<CreatItem>();
@@ -216,7 +216,7 @@ public class LR_SC : MonoBehaviour {
 	{
 		bx1=mtransform.position.x;
 		by1=mtransform.position.y;
-		bx3=bx1+0.1f+2*Player_Sc.Pspeed*14.285714f;//抛出后的落地点
+		bx3=bx1+0.1f+2*Player_Sc.Pspeed*(100f/7f);//抛出后的落地点
 		by3=by1;
 		bx2=bx1+(bx3-bx1)/2;//控制点
 		by2=by1+1;

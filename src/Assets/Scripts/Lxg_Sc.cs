@@ -27,8 +27,8 @@ public class Lxg_Sc : MonoBehaviour
 				ci = (GameObject)Resources.Load ("EN_ci");
 				play = GameObject.Find ("player");
 				Mani = gameObject.GetComponent<tk2dAnimatedSprite> ();
-				GameObject poop = (GameObject)Resources.Load ("EnmyDead");
-				bulefire = poop.GetComponent<ParticleSystem> ();
+				GameObject enmyDead = (GameObject)Resources.Load ("EnmyDead");
+				bulefire = enmyDead.GetComponent<ParticleSystem> ();
 				mtransform = transform;
 				mrigidbody = rigidbody;
 				creatItem = GetComponent<CreatItem> ();
@@ -37,7 +37,7 @@ public class Lxg_Sc : MonoBehaviour
 						mtransform.localScale = new Vector3 (mtransform.localScale.x * 1.2f, mtransform.localScale.y * 1.2f, mtransform.localScale.z);
 						Mani.color = MainUi.gcolor;
 				}
-				Mani.animationCompleteDelegate = new tk2dAnimatedSprite.AnimationCompleteDelegate (TyAnimationComplete);
+				Mani.animationCompleteDelegate = TyAnimationComplete;
 				
 		}
 
@@ -208,7 +208,7 @@ public class Lxg_Sc : MonoBehaviour
 		{
 				bx1 = mtransform.position.x;
 				by1 = mtransform.position.y;
-				bx3 = bx1 + 0.1f + 2f * Player_Sc.Pspeed * 14.285714f;
+				bx3 = bx1 + 0.1f + 2f * Player_Sc.Pspeed * (100f/7f);
 				by3 = by1;
 				bx2 = bx1 + (bx3 - bx1) / 2f;
 				by2 = by1 + 1f;
@@ -220,9 +220,9 @@ public class Lxg_Sc : MonoBehaviour
 				isDes = 2;
 				action = 2;
 				MainUi.addHit ();
-				GameStatic.R_Lr += 1;
+				GameStatic.R_Lr++;
 				if (isJY) {
-						GameStatic.R_Jy += 1;
+						GameStatic.R_Jy++;
 						creatItem.ItemCreat ();
 				}
 				GameObject explosion = (GameObject)Instantiate (what, mtransform.position, Hurt.transform.rotation);

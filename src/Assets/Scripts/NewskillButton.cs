@@ -29,19 +29,19 @@ public class NewskillButton : MonoBehaviour
 		{
 			if(skills[i].SkillWhat == 1)
 			{
-				La_number[i].text = MainInfro.dargon_number + string.Empty;
+				La_number[i].text = MainInfro.dargon_number + "";
 			}
 			else if(skills[i].SkillWhat == 2)
 			{
-				La_number[i].text = MainInfro.defen_number + string.Empty;
+				La_number[i].text = MainInfro.defen_number + "";
 			}
 			else if(skills[i].SkillWhat == 3)
 			{
-				La_number[i].text = MainInfro.skillban_number + string.Empty;
+				La_number[i].text = MainInfro.skillban_number + "";
 			}
 			else if(skills[i].SkillWhat == 4)
 			{
-				La_number[i].text = MainInfro.hpadd_number + string.Empty;
+				La_number[i].text = MainInfro.hpadd_number + "";
 			}
 		}
 	}

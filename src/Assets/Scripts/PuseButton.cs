@@ -19,8 +19,7 @@ public class PuseButton : MonoBehaviour {
 		yinxiao = Bu_Yinxiao.GetComponentInChildren<UISprite>();
 		music = Bu_Music.GetComponentInChildren<UISprite>();
 		ui = Camera.mainCamera.GetComponent<MainUi>();
-		bool v = MainInfro.isMusic;
-		if(v == false) {
+		if(!MainInfro.isMusic) {
 			music.spriteName = "music_p";
 		} else {
 			music.spriteName = "music";

@@ -66,14 +66,14 @@ public class SucessMenu : MonoBehaviour {
 			Sucess_OldObject.SetActive(true);
 			Sucess_Renwu_Rank.SetActive(false);
 			Renwu_faild.SetActive(false);
-			int v1 = MainInfro.ShengCun_OldScour;
-			Sucess_La_OldScour.text = v1 + "";
+			int oldScour = MainInfro.ShengCun_OldScour;
+			Sucess_La_OldScour.text = oldScour + "";
 			Sucess_La_NewScour.text = String.Format("{0:0,00}",MainInfro.ShengCun_Scour);
 			Sucess_La_GoldAdd.text = "+" + String.Format("{0:0,00}" ,MainInfro.GoldAdd_Scour);
 			Sucess_La_CryAdd.text = "+" + String.Format("{0:0,00}" ,MainInfro.CryAdd_Scour);
 			Sucess_La_FarSour.text = "" + String.Format("{0:0,00}" ,MainInfro.Mounster_Des);
 			Next_label.text = "Retry";
-			if(MainInfro.ShengCun_Scour > v1) {
+			if(MainInfro.ShengCun_Scour > oldScour) {
 				Sucess_NewImage.SetActive(true);
 			} else {
 				Sucess_NewImage.SetActive(false);

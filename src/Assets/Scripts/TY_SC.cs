@@ -29,8 +29,8 @@ public class TY_SC : MonoBehaviour
 		dart = (GameObject)Resources.Load("DartBreak");
 		fire = (GameObject)Resources.Load("FireBoom");
 		Mani = gameObject.GetComponent<tk2dAnimatedSprite>();
-		GameObject bullet=(GameObject)Resources.Load("EnmyDead");
-		bulefire= bullet.GetComponent<ParticleSystem>();
+		GameObject enmyDead=(GameObject)Resources.Load("EnmyDead");
+		bulefire= enmyDead.GetComponent<ParticleSystem>();
 		mtransform = transform;
 		creatItem = GetComponent<CreatItem>();
 		if(creatItem!=null)
@@ -93,7 +93,7 @@ public class TY_SC : MonoBehaviour
 			{
 					if(isDes==0)
 					{
-						if((Act_Sc.isSuper))
+						if(Act_Sc.isSuper)
 						{
 							SetHurt(1000,Hurt);
 						}else

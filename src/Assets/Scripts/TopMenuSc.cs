@@ -45,46 +45,46 @@ public class TopMenuSc : MonoBehaviour {
 	private void FlashStar(int number) {
 		switch(number) {
 		case 0 :
-			Top_heart1.color = UnityEngine.Color.black;
-			Top_heart2.color = UnityEngine.Color.black;
-			Top_heart3.color = UnityEngine.Color.black;
-			Top_heart4.color = UnityEngine.Color.black;
-			Top_heart5.color = UnityEngine.Color.black;
+			Top_heart1.color = Color.black;
+			Top_heart2.color = Color.black;
+			Top_heart3.color = Color.black;
+			Top_heart4.color = Color.black;
+			Top_heart5.color = Color.black;
 			break;
 		case 1 :
-			Top_heart1.color = UnityEngine.Color.white;
-			Top_heart2.color = UnityEngine.Color.black;
-			Top_heart3.color = UnityEngine.Color.black;
-			Top_heart4.color = UnityEngine.Color.black;
-			Top_heart5.color = UnityEngine.Color.black;
+			Top_heart1.color = Color.white;
+			Top_heart2.color = Color.black;
+			Top_heart3.color = Color.black;
+			Top_heart4.color = Color.black;
+			Top_heart5.color = Color.black;
 			break;
 		case 2 :
-			Top_heart1.color = UnityEngine.Color.white;
-			Top_heart2.color = UnityEngine.Color.white;
-			Top_heart3.color = UnityEngine.Color.black;
-			Top_heart4.color = UnityEngine.Color.black;
-			Top_heart5.color = UnityEngine.Color.black;
+			Top_heart1.color = Color.white;
+			Top_heart2.color = Color.white;
+			Top_heart3.color = Color.black;
+			Top_heart4.color = Color.black;
+			Top_heart5.color = Color.black;
 			break;
 		case 3 :
-			Top_heart1.color = UnityEngine.Color.white;
-			Top_heart2.color = UnityEngine.Color.white;
-			Top_heart3.color = UnityEngine.Color.white;
-			Top_heart4.color = UnityEngine.Color.black;
-			Top_heart5.color = UnityEngine.Color.black;
+			Top_heart1.color = Color.white;
+			Top_heart2.color = Color.white;
+			Top_heart3.color = Color.white;
+			Top_heart4.color = Color.black;
+			Top_heart5.color = Color.black;
 			break;
 		case 4 :
-			Top_heart1.color = UnityEngine.Color.white;
-			Top_heart2.color = UnityEngine.Color.white;
-			Top_heart3.color = UnityEngine.Color.white;
-			Top_heart4.color = UnityEngine.Color.white;
-			Top_heart5.color = UnityEngine.Color.black;
+			Top_heart1.color = Color.white;
+			Top_heart2.color = Color.white;
+			Top_heart3.color = Color.white;
+			Top_heart4.color = Color.white;
+			Top_heart5.color = Color.black;
 			break;
 		case 5 :
-			Top_heart1.color = UnityEngine.Color.white;
-			Top_heart2.color = UnityEngine.Color.white;
-			Top_heart3.color = UnityEngine.Color.white;
-			Top_heart4.color = UnityEngine.Color.white;
-			Top_heart5.color = UnityEngine.Color.white;
+			Top_heart1.color = Color.white;
+			Top_heart2.color = Color.white;
+			Top_heart3.color = Color.white;
+			Top_heart4.color = Color.white;
+			Top_heart5.color = Color.white;
 			break;
 		}
 		Old_Number = number;
@@ -121,8 +121,7 @@ public class TopMenuSc : MonoBehaviour {
 					} else {
 						s2 = "";
 					}
-					string s = s2 + minute + s1 + second;
-					La_NumberHeart.text = s;
+					La_NumberHeart.text = s2 + minute + s1 + second;
 					startTime = endTime;
 				}else {
 					MainInfro.Heart_Number ++;

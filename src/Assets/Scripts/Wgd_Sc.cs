@@ -40,8 +40,8 @@ public class Wgd_Sc : MonoBehaviour {
 		ci =Resources.Load("EN_ci") as GameObject;
 		play = GameObject.Find ("player");		
 		Mani = this.gameObject.GetComponent<tk2dAnimatedSprite>();
-		GameObject fy=Resources.Load("EnmyDead") as GameObject;
-		bulefire=fy.GetComponent<ParticleSystem>();
+		GameObject enmyDead=Resources.Load("EnmyDead") as GameObject;
+		bulefire=enmyDead.GetComponent<ParticleSystem>();
 		mtransform = this.transform;
 		creatItem=this.GetComponent<CreatItem>();
 		if(creatItem){
@@ -180,7 +180,7 @@ public class Wgd_Sc : MonoBehaviour {
 	void InitHurt(GameObject what){
 		bx1 = mtransform.position.x;
 		by1 = mtransform.position.y;
-		bx3=bx1+0.1f+2*Player_Sc.Pspeed* 14.285714f;              //角色扫刀最大距离
+		bx3=bx1+0.1f+2*Player_Sc.Pspeed* (100f/7f);              //角色扫刀最大距离
 		by3=by1;
 		bx2 = bx1+(bx3-bx1)/2;
 		by2 = by1 + 1;

@@ -32,8 +32,8 @@ public class YZ_SC : MonoBehaviour
 		Dart = (GameObject)Resources.Load("DartBreak");
 		Fire = (GameObject)Resources.Load("FireBoom");
 		Mani=gameObject.GetComponent<tk2dAnimatedSprite>();
-		GameObject bullet=(GameObject)Resources.Load("EnmyDead");
-		bulefire = bullet.GetComponent<ParticleSystem>();
+		GameObject enmyDead=(GameObject)Resources.Load("EnmyDead");
+		bulefire = enmyDead.GetComponent<ParticleSystem>();
 		mtransform = transform;
 		bx1=mtransform.position.x;
 		by1=mtransform.position.y;
@@ -114,7 +114,7 @@ public class YZ_SC : MonoBehaviour
 			{
 					if(isDes==0)
 					{
-						if((Act_Sc.isSuper))
+						if(Act_Sc.isSuper)
 						{
 							SetHurt(1000,Hurt);
 						}else

@@ -18,9 +18,6 @@ public class Ysc_Sc : MonoBehaviour
 		bool isvis;
 		CreatItem creatItem;
 		private float acLimit = 2f;
-		public Ysc_Sc ()
-		{
-		}
 	
 		// Use this for initialization
 		void Start ()
@@ -32,12 +29,12 @@ public class Ysc_Sc : MonoBehaviour
 				Fire = (GameObject)Resources.Load ("FireBoom");
 				Ci = (GameObject)Resources.Load ("EN_shi");
 				Mani = gameObject.GetComponent<tk2dAnimatedSprite> ();
-				GameObject poop = (GameObject)Resources.Load ("EnmyDead");
-				bulefire = poop.GetComponent<ParticleSystem> ();
+				GameObject enmyDead = (GameObject)Resources.Load ("EnmyDead");
+				bulefire = enmyDead.GetComponent<ParticleSystem> ();
 				mtransform = transform;
 				bx1 = mtransform.position.x;
 				by1 = mtransform.position.y;
-				bx3 = bx1 + 0.1f + 2f * Player_Sc.Pspeed * 14.285714f;
+				bx3 = bx1 + 0.1f + 2f * Player_Sc.Pspeed * (100f/7f);
 				by3 = by1;
 				bx2 = bx1 + (bx3 - bx1) / 2f;
 				by2 = by1 + 1f;
@@ -54,7 +51,7 @@ public class Ysc_Sc : MonoBehaviour
 						Mani.color = MainUi.gcolor;
 				}
 				actime = (int)acLimit;
-				Mani.animationCompleteDelegate = new tk2dAnimatedSprite.AnimationCompleteDelegate (YzAnimationComplete);
+				Mani.animationCompleteDelegate = YzAnimationComplete;
 		}
 	
 		// Update is called once per frame
@@ -190,9 +187,9 @@ public class Ysc_Sc : MonoBehaviour
 				Mani.Play ("ysc_dead");
 				isDes = 2;
 				MainUi.addHit ();
-				GameStatic.R_Lr += 1;
+				GameStatic.R_Lr++;
 				if (isJY) {
-						GameStatic.R_Jy += 1;
+						GameStatic.R_Jy++;
 						creatItem.ItemCreat ();
 				}
 				GameObject explosion = (GameObject)Instantiate (what, mtransform.position, Hurt.transform.rotation);

@@ -826,7 +826,7 @@ public class mainpanel : MonoBehaviour {
 			GameObject heartAdd = (GameObject)Resources.Load("UI/heartadd");
 			heartAdd = (GameObject)Instantiate(heartAdd);
 			heartAdd.transform.parent = BigMap.transform;
-			heartAdd.GetComponent<HeartAddSc>().setPanel(base.gameObject);
+			heartAdd.GetComponent<HeartAddSc>().setPanel(gameObject);
 			
 			
 			
@@ -843,8 +843,8 @@ public class mainpanel : MonoBehaviour {
 			endTime = startTime-1;
 			
 			if(endTime>=0){
-				hour =(int)endTime/3600;
-				minute = (int)(endTime - hour*3600)/60;
+				hour =endTime/3600;
+				minute = (endTime - hour*3600)/60;
 				second = endTime - hour*3600-minute*60;
 				
 				String je,fy;

@@ -9,7 +9,7 @@ public class Light_Sc : MonoBehaviour {
 	public GameObject boom;
 	private Transform mtransform;
 	public AudioSource aud;
-	private float speed=(float)2.00/200;
+	private float speed=2f/200;
 	// Use this for initialization
 	void Start () {
 		mtransform=transform;
@@ -29,7 +29,7 @@ public class Light_Sc : MonoBehaviour {
 	}
 	void OnTriggerEnter(Collider other)
 	{
-		if(other.gameObject.name.Equals(("player"))&& isback==false && Player_Sc.Action!=Player_Sc.AC_FLY)
+		if(other.gameObject.name.Equals("player")&& isback==false && Player_Sc.Action!=Player_Sc.AC_FLY)
 		{
 			Player_Sc.setHurt(2+MainUi.HardLv/2,false);
 	

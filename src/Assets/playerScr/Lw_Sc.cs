@@ -46,7 +46,7 @@ public class Lw_Sc : MonoBehaviour {
         spy = MainUi.P_y + 1.5f;
         Vector3 bian = Camera.main.ScreenToWorldPoint(new Vector3(Screen.width, 0, 0));
         camscal = bian.x - cam.transform.position.x - 1.5f;
-        spcam = ((float)0);
+        spcam = 0f;
 
     }
 

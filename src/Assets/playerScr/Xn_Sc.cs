@@ -42,7 +42,7 @@ public class Xn_Sc : MonoBehaviour {
 		
 		Vector3  bian=Camera.main.ScreenToWorldPoint(new Vector3(Screen.width,0,0));
 		camscal=bian.x-cam.transform.position.x-1.5f;		
-		spcam=((float)0);
+		spcam=0f;
 	}
 	
 	// Update is called once per frame
@@ -86,8 +86,8 @@ public class Xn_Sc : MonoBehaviour {
 	}
 	
 	void FireAct(){      //喷火动作
-		float long_H=(float)2/(BossLv+1);
-		float long_Angle=(float)90/(BossLv+1);
+		float long_H=2f/(BossLv+1);
+		float long_Angle=90f/(BossLv+1);
 		if(Random.Range(0,2)==0)
 		{
 			for(int i=0;i<(BossLv+1);i++){

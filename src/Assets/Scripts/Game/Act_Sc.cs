@@ -39,10 +39,9 @@ public class Act_Sc : MonoBehaviour {
 		jianqi = (GameObject)Resources.Load("jianqi");
 		Sjian = (GameObject)Resources.Load("Sjian");
 		//09.23加
-        GameObject go= GameObject.Find("player");
-        psc = go.GetComponent<Player_Sc>();
+        psc = GameObject.Find("player").GetComponent<Player_Sc>();
         acolor = new Color(1, 1, 1, 0);
-        runcolor = new Color(1, 1, 1, (float)80 / 255);
+        runcolor = new Color(1, 1, 1, 80f / 255);
 
 	}
 	

@@ -8,7 +8,7 @@ public class BaseAnimo : MonoBehaviour {
 	public AudioSource aud;
 	// Use this for initialization
 	void Start () {
-		Anim.animationCompleteDelegate = new tk2dAnimatedSprite.AnimationCompleteDelegate(AnimComplete);
+		Anim.animationCompleteDelegate = AnimComplete;
 	}
 	
 	// Update is called once per frame

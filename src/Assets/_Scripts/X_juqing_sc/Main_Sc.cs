@@ -27,24 +27,24 @@ public class Main_Sc : MonoBehaviour {
     {
         if (MainUi.G_count < 2)
         {
-            int qqq;
+            int i;
             int lack = 2 - MainUi.G_count;
-            for (qqq = 0; qqq < lack; qqq++)
+            for (i = 0; i < lack; i++)
             {
                 Micount = UnityEngine.Random.Range(6, 16);
                 FarAway = UnityEngine.Random.Range(1.9f, 3.5f);
                 P_y = UnityEngine.Random.Range(-2.5f, -1.8f);
                 Instantiate(G_L, new Vector3(P_x, P_y, G_L.transform.position.z), G_L.transform.rotation);
                 P_x += 1.36f;
-                int Q;
-                int Wo;
-                for (Q = 0; Q < Micount; Q++)
+                int j;
+                int qianRan;
+                for (j = 0; j < Micount; j++)
                 {
-                    Wo = UnityEngine.Random.Range(0, 10);
+                    qianRan = UnityEngine.Random.Range(0, 10);
                     // 地面中间地砖
                     Instantiate(G_Mi, new Vector3(P_x, P_y, G_L.transform.position.z), G_L.transform.rotation);
                     // 设置钱币类型 1 设置为大圈金币 2 对成的金币房
-                    if (Wo < 2)
+                    if (qianRan < 2)
                     {
                         Instantiate(qianj_m, new Vector3(P_x, P_y + UnityEngine.Random.Range(0.8f, 1.6f), qianj_m.transform.position.z), qianj_m.transform.rotation);
                     }
@@ -75,12 +75,12 @@ public class Main_Sc : MonoBehaviour {
                     // 障碍物
                     else if (P_x - isLu >= 30)
                     {
-                        int sld = UnityEngine.Random.Range(0, 10);
-                        if (sld < 5)
+                        int zhangRan = UnityEngine.Random.Range(0, 10);
+                        if (zhangRan < 5)
                         {
-                            int froo = UnityEngine.Random.Range(1, 5);
-                            Instantiate(zhangai[froo], new Vector3(P_x, P_y + zhangai[froo].transform.localScale.y / 2f,
-                                             zhangai[froo].transform.position.z), zhangai[froo].transform.rotation);
+                            int zhangNum = UnityEngine.Random.Range(1, 5);
+                            Instantiate(zhangai[zhangNum], new Vector3(P_x, P_y + zhangai[zhangNum].transform.localScale.y / 2f,
+                                             zhangai[zhangNum].transform.position.z), zhangai[zhangNum].transform.rotation);
                         }
                         isLu = P_x;
                     }
@@ -88,19 +88,19 @@ public class Main_Sc : MonoBehaviour {
                     if (P_x - isGold >= 25)
                     {
                         int wantNum = UnityEngine.Random.Range(1, 7);
-                        float xx = UnityEngine.Random.Range(0.01f, (5));
+                        float xx = UnityEngine.Random.Range(0.01f, 5);
                         float yy = UnityEngine.Random.Range(1f, 2f);
-                        int sldi = UnityEngine.Random.Range(0, 10);
-                        int reco;
-                        for (reco = 0; reco < wantNum; reco++)
+                        int goldRan = UnityEngine.Random.Range(0, 10);
+                        int k;
+                        for (k = 0; k < wantNum; k++)
                         {
-                            if (sldi <= 5)
+                            if (goldRan <= 5)
                             {
-                                Instantiate(gold, new Vector3(P_x + xx + reco * 0.3f, P_y + yy, gold.transform.position.z), gold.transform.rotation);
+                                Instantiate(gold, new Vector3(P_x + xx + k * 0.3f, P_y + yy, gold.transform.position.z), gold.transform.rotation);
                             }
                             else
                             {
-                                Instantiate(power, new Vector3(P_x + xx + reco * 0.3f, P_y + 0.5f, power.transform.position.z), power.transform.rotation);
+                                Instantiate(power, new Vector3(P_x + xx + k * 0.3f, P_y + 0.5f, power.transform.position.z), power.transform.rotation);
                             }
                         }
                         isGold = P_x;
@@ -108,11 +108,11 @@ public class Main_Sc : MonoBehaviour {
                     P_x += 1.36f;
                 }
                 Instantiate(G_R, new Vector3(P_x, P_y, G_L.transform.position.z), G_L.transform.rotation);
-                int ss = UnityEngine.Random.Range(0, 10);
-                if (ss <= 3)
+                int gapRan = UnityEngine.Random.Range(0, 10);
+                if (gapRan <= 3)
                 {
-                    float ddd = UnityEngine.Random.Range(P_y, P_y + 2 * zhangai[0].transform.localScale.y);
-                    Instantiate(zhangai[0], new Vector3(P_x + (FarAway + 1.36f) / 2f, ddd,
+                    float zhangY = UnityEngine.Random.Range(P_y, P_y + 2 * zhangai[0].transform.localScale.y);
+                    Instantiate(zhangai[0], new Vector3(P_x + (FarAway + 1.36f) / 2f, zhangY,
                                         G_L.transform.position.z), G_L.transform.rotation);
                 }
                 P_x += 1.36f;
@@ -126,11 +126,11 @@ public class Main_Sc : MonoBehaviour {
 		GreatMap ();
 		if (qianTime >= 5) {
 						qianTime = 0;
-						int qq = UnityEngine.Random.Range (0, 4);
+						int qianCount = UnityEngine.Random.Range (0, 4);
 						float jiange = UnityEngine.Random.Range (2f, 3f);
-						for (int i = 0; i < qq; i++) {
-								float ddd = UnityEngine.Random.Range (-2.6f, -1.16f);
-								Instantiate (qianj, new Vector3 (transform.position.x + 8 + i * jiange, ddd, qianj.transform.position.z), qianj.transform.rotation);
+						for (int i = 0; i < qianCount; i++) {
+								float qianY = UnityEngine.Random.Range (-2.6f, -1.16f);
+								Instantiate (qianj, new Vector3 (transform.position.x + 8 + i * jiange, qianY, qianj.transform.position.z), qianj.transform.rotation);
 						}
 				} else {
 						qianTime = qianTime + Time.deltaTime;

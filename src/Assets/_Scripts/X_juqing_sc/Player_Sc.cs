@@ -33,14 +33,14 @@ public class Player_Sc : MonoBehaviour {
 	public GameObject text_fever;
 	public tk2dSpriteAnimator P_ani;
 	float fps = 20;
-	private int oldAc = 1;
+	private int oldAc = AC_RUN;
 	private float xiTime = 0;
 	private float xiTimeLimt = 5;
 	// Use this for initialization
 	void Start () {
 		Pspeed = 0.055f;
 		Action = AC_RUN;
-		action_now = 1;
+		action_now = AC_RUN;
 		Force = 4.8f;
 		P_ani = this.GetComponent<tk2dSpriteAnimator>();
 		ptransform = transform;
@@ -114,14 +114,12 @@ public class Player_Sc : MonoBehaviour {
 
 			// 速度过慢触发下降动作检测    
 			if (Action == AC_JUMP || Action == AC_JUMP2) {
-				float vec1 = body.GetPointVelocity (ptransform.position).y;
-				if (vec1 < 0.5f) {
+				if (body.GetPointVelocity (ptransform.position).y < 0.5f) {
 					Action = AC_DOWN;
 				}
 			// 下降时检测跳动
 			} else if (Action == AC_RUN || Action == AC_DOWN) {
-				float vec = body.GetPointVelocity (ptransform.position).y;
-				if (vec > 0.5f) {
+				if (body.GetPointVelocity (ptransform.position).y > 0.5f) {
 					if (jumpcount >= 2) {
 						Action = AC_JUMP2;
 					} else {
@@ -457,9 +455,9 @@ public class Player_Sc : MonoBehaviour {
 				isFireRun = true;
 				MainUi.isNoFall = true;
 				isAct = true;
-				GameObject ddd = (GameObject)Instantiate(text_fever, new Vector3(Camera.mainCamera.transform.position.x,Camera.mainCamera.transform.position.y+0.5f,
+				GameObject fever = (GameObject)Instantiate(text_fever, new Vector3(Camera.mainCamera.transform.position.x,Camera.mainCamera.transform.position.y+0.5f,
 				                        transform.position.z),text_fever.transform.rotation);
-				ddd.transform.parent = Camera.mainCamera.transform;
+				fever.transform.parent = Camera.mainCamera.transform;
 				PlaySuperMusic(1);
 			}
 		}
