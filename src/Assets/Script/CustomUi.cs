@@ -79,18 +79,18 @@ public class CustomUi : MonoBehaviour {
     {
         for (int i = 0; i < 10; i++)
         {
-            GameObject ss = (GameObject)Instantiate(item);
-            ss.transform.parent = itemview.transform;
+            GameObject but = (GameObject)Instantiate(item);
+            but.transform.parent = itemview.transform;
             if (i < 5)
             {
-                ss.transform.localPosition = new Vector3(-200 + i * 100, 30, 0);
+                but.transform.localPosition = new Vector3(-200 + i * 100, 30, 0);
             }
             else
             {                
-                ss.transform.localPosition = new Vector3(-200 + (i - 5) * 100, -70, 0);
+                but.transform.localPosition = new Vector3(-200 + (i - 5) * 100, -70, 0);
             }
-            ss.transform.localScale = new Vector3(1, 1, 1);
-            CusomBu ini = ss.GetComponent<CusomBu>();
+            but.transform.localScale = new Vector3(1, 1, 1);
+            CusomBu ini = but.GetComponent<CusomBu>();
             if (i + (ThemNum - 1) * 10 < UnlockNum)
             {
                 ini.SetInfo(ThemNum, i + 1, Scour[i + (ThemNum - 1) * 10], true);
@@ -100,8 +100,8 @@ public class CustomUi : MonoBehaviour {
                 ini.SetInfo(ThemNum, i + 1, 0, false);            
             }
             ini.SetUi(this);
-            ss.name = "cub" + i;            
-            ButList[i] = ss;
+            but.name = "cub" + i;            
+            ButList[i] = but;
         }
     }
 
@@ -220,10 +220,10 @@ public class CustomUi : MonoBehaviour {
         {
             if (!GameObject.Find("heartadd(Clone)"))
             {
-                GameObject sson = (GameObject)Resources.Load("UI/heartadd");
-                sson = (GameObject)Instantiate(sson);
-                sson.transform.parent = BigMap.transform;
-                sson.GetComponent<HeartAddSc>().setPanel(this.gameObject);
+                GameObject heartAdd = (GameObject)Resources.Load("UI/heartadd");
+                heartAdd = (GameObject)Instantiate(heartAdd);
+                heartAdd.transform.parent = BigMap.transform;
+                heartAdd.GetComponent<HeartAddSc>().setPanel(this.gameObject);
             }
         }
     }
@@ -265,10 +265,10 @@ public class CustomUi : MonoBehaviour {
         }
         else
         {
-            GameObject ob = (GameObject)Resources.Load("UI/heartadd");
-            ob = (GameObject)Instantiate(ob);
-            ob.transform.parent = BigMap.transform;
-            ob.GetComponent<HeartAddSc>().setPanel(this.gameObject);
+            GameObject heartAdd = (GameObject)Resources.Load("UI/heartadd");
+            heartAdd = (GameObject)Instantiate(heartAdd);
+            heartAdd.transform.parent = BigMap.transform;
+            heartAdd.GetComponent<HeartAddSc>().setPanel(this.gameObject);
         }
     }
 

@@ -185,10 +185,10 @@ public class MainUi :MonoBehaviour {
 	
     void UIupdate()
     {
-        float fff = camera.transform.position.x - OldMiter;
+        float moved = camera.transform.position.x - OldMiter;
         if (isGameStar)
         {
-            Miter += fff;
+            Miter += moved;
         }
 
         if (MainInfro.GameModel == MainValue.MODE_RENWU)
@@ -296,20 +296,20 @@ public class MainUi :MonoBehaviour {
     {
         if (Scour > NowScour)
         {
-            int ff = Scour - NowScour;
-            if (ff > 1000)
+            int diff = Scour - NowScour;
+            if (diff > 1000)
             {
                 NowScour += 1000;
             }
-            else if (ff > 100)
+            else if (diff > 100)
             {
                 NowScour += 100;
             }
-            else if (ff > 30)
+            else if (diff > 30)
             {
                 NowScour += 10;
             }
-            else if (ff > 0)
+            else if (diff > 0)
             {
                 NowScour++;
             }

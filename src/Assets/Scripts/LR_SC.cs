@@ -234,8 +234,8 @@ public class LR_SC : MonoBehaviour {
 			GameStatic.R_Jy++;
 			creatItem.ItemCreat();
 		}
-		GameObject obj=Instantiate(what,mtransform.position,Hurt.transform.rotation)as GameObject;
-		obj.transform.parent=mtransform;	
+		GameObject explosion=Instantiate(what,mtransform.position,Hurt.transform.rotation)as GameObject;
+		explosion.transform.parent=mtransform;	
 	}
 	void OnBecameVisible() {
 		enabled=true;	

@@ -92,7 +92,7 @@ public class Lxg_Sc : MonoBehaviour
 		void creatAct ()
 		{
 				for (int i = 0; i < 5; i++) {
-						GameObject go = (GameObject)Instantiate (ci, new Vector3 (mtransform.position.x, mtransform.position.y, 0), ci.transform.rotation) as GameObject;
+						GameObject go = (GameObject)Instantiate (ci, new Vector3 (mtransform.position.x, mtransform.position.y, 0), ci.transform.rotation);
 						go.transform.Rotate (0, 0, -45 * (i - 1));
 
 						go.GetComponent<CI_SC> ().setRan (false);

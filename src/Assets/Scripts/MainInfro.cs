@@ -123,18 +123,18 @@ public class MainInfro : MonoBehaviour {
 	
 	public  static int[] MonNum (int n)
 	{
-			int[] num = new int[n];
-			for (int i=0; i<num.Length; i++) {
-					num [i] = i + 1;
+			int[] Nums = new int[n];
+			for (int i=0; i<Nums.Length; i++) {
+					Nums [i] = i + 1;
 					
 			}
-			int[] nu = new int[n];
-			for (int i=0; i<nu.Length; i++) {
+			int[] RandomNum = new int[n];
+			for (int i=0; i<RandomNum.Length; i++) {
 					int a = UnityEngine.Random.Range (0, n);
-					nu [i] = num [a];
-					num [a] = num [n - 1];
+					RandomNum [i] = Nums [a];
+					Nums [a] = Nums [n - 1];
 					n--;
 			}
-			return nu;
+			return RandomNum;
 	}
 }

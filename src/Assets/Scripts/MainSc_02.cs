@@ -15,8 +15,8 @@ public class MainSc_02 : MonoBehaviour {
     private GameObject gold;
  	private tk2dSprite BossTou;
     public GameObject power;
-    private string[][] Array;
-    private string[][] Array1;  
+    private string[][] CustomData;
+    private string[][] MonsterData;  
     private float powercount = 0f;
     private float ENcount;
     private GameObject[] zhangai;
@@ -87,19 +87,19 @@ public class MainSc_02 : MonoBehaviour {
     private MidSence_SC Mid2s;
     private MidSence_SC Mid3s;
     private tk2dSpriteCollectionData cdate;
-    private Vector3 count;
+    private Vector3 screenPos;
     private bool isUp = false;
     void Start () {
         if (MainInfro.GameModel == MainValue.MODE_SHENGCUN)
         {
             SenceMode = MonNum(4);
         }
-        count = Camera.mainCamera.ScreenToWorldPoint(new Vector3((float)Screen.width, 0, 0));
+        screenPos = Camera.mainCamera.ScreenToWorldPoint(new Vector3(Screen.width, 0, 0));
 		TextLoad ();
 		DateBase ();
         LoadSenceObject();
         LoadRes ();
-        gold = (GameObject)(Resources.Load("gold"));
+        gold = (GameObject)Resources.Load("gold");
         Monster = MonNum (10);
 		Luzhang = MonNum (10);
 		ItemNumber = MonNum (10);
@@ -107,7 +107,7 @@ public class MainSc_02 : MonoBehaviour {
         Luocha = MonNum(10);
         MonClassPa = MonNum(10);
         FlyClassPa = MonNum(10);
-		LoclCount = (int)count.x*2;
+		LoclCount = (int)screenPos.x*2;
 		Micount = UnityEngine.Random.Range(MainLo[4],MainLo[5]);
         LoadMonster();
         coinedate = new CoineDate();
@@ -121,12 +121,12 @@ public class MainSc_02 : MonoBehaviour {
         monsters = new GameObject[MonClass.Length];
         for (int i = 0; i < monsters.Length; i++)
         {
-            monsters[i] = (GameObject)(Resources.Load("mons" + (MonClass[i]).ToString()));
+            monsters[i] = (GameObject)Resources.Load("mons" + MonClass[i].ToString());
         }
         flyers = new GameObject[FlyClass.Length];
         for (int i = 0; i < FlyClass.Length; i++)
         {
-            flyers[i] = (GameObject)(Resources.Load("mons" + (FlyClass[i]).ToString()));
+            flyers[i] = (GameObject)Resources.Load("mons" + FlyClass[i].ToString());
         }
     }
     private float GeyMonY(int id)
@@ -188,7 +188,7 @@ public class MainSc_02 : MonoBehaviour {
         {
                 if (BossDeadTime> 3f)
                 {
-                    UnityEngine.GameObject.Destroy(BossObject);
+                    Destroy(BossObject);
                     isNextSence = false;
                     isChangeLoad = true;
                     BossDeadTime = 0;
@@ -236,7 +236,7 @@ public class MainSc_02 : MonoBehaviour {
 	{
 		if (MainUi.G_count < LoclCount) {
 			if (FarAway == 0) {
-				UnityEngine.Object.Instantiate (G_R, new Vector3 (MainUi.P_x, MainUi.P_y+GroundC[SenceNumber-1]+0.8f, G_R.transform.position.z), G_R.transform.rotation);
+				Instantiate (G_R, new Vector3 (MainUi.P_x, MainUi.P_y+GroundC[SenceNumber-1]+0.8f, G_R.transform.position.z), G_R.transform.rotation);
 				FarAway++;
                 if (isChangeLoad)
                 {
@@ -257,11 +257,11 @@ public class MainSc_02 : MonoBehaviour {
 						MainUi.P_y=MainUi.P_y-0.5f;
 					}
 				}
-				UnityEngine.Object.Instantiate (G_L, new Vector3 (MainUi.P_x, MainUi.P_y+GroundC[SenceNumber-1]+0.8f, G_R.transform.position.z), G_R.transform.rotation);
+				Instantiate (G_L, new Vector3 (MainUi.P_x, MainUi.P_y+GroundC[SenceNumber-1]+0.8f, G_R.transform.position.z), G_R.transform.rotation);
 				FarAway = 2;
 				MainUi.NearLand = MainUi.P_x;
 			} else {
-				UnityEngine.Object.Instantiate (G_Mi, new Vector3 (MainUi.P_x, MainUi.P_y+GroundC[SenceNumber-1]+0.8f, G_Mi.transform.position.z), G_Mi.transform.rotation);
+				Instantiate (G_Mi, new Vector3 (MainUi.P_x, MainUi.P_y+GroundC[SenceNumber-1]+0.8f, G_Mi.transform.position.z), G_Mi.transform.rotation);
 				if(FarAway>=0){
 				FarAway=-1;
 				}
@@ -311,15 +311,15 @@ public class MainSc_02 : MonoBehaviour {
 						FarAway=-1;
 				}else{
 					if(FarAway==1 && MainUi.isNoFall==false){
-							int NoFall = UnityEngine.Random.Range(0,10);
+							int zhangRan = UnityEngine.Random.Range(0,10);
 						float Sp=0;
 						if(MainUi.isNoFall){
 							Sp=0;
-						}else if(NoFall<(8-(MainUi.HardLv/2))){
+						}else if(zhangRan<(8-(MainUi.HardLv/2))){
 							Sp = ((3.5f+(MainUi.SpeedLv*0.15f))*(UnityEngine.Random.Range(0,2)*0.5f+1)+(GroundLong[SenceNumber-1][2]-1));
 								}else{
 							Sp = ((3.5f+(MainUi.SpeedLv*0.15f))*(UnityEngine.Random.Range(0,2)*0.5f+1)+(GroundLong[SenceNumber-1][2]-1));
-							UnityEngine.Object.Instantiate(zhangai[0], new Vector3(MainUi.P_x+1+(Sp)/2f, MainUi.P_y+1.5f, zhangai[0].transform.position.z), zhangai[0].transform.rotation);
+							Instantiate(zhangai[0], new Vector3(MainUi.P_x+1+Sp/2f, MainUi.P_y+1.5f, zhangai[0].transform.position.z), zhangai[0].transform.rotation);
 								}
 						MainUi.P_x+=Sp;
 					}else if(FarAway==2 ){
@@ -379,13 +379,13 @@ public class MainSc_02 : MonoBehaviour {
         float ix = px;
         float iy = py + coinedate.coinlist.Length * 0.3f + (UnityEngine.Random.Range(-1, 2) * 0.3f);
         int[][] gd = coinedate.coinlist[Sb];
-        for (int i = 0; i < (gd).Length; i++)
+        for (int i = 0; i < gd.Length; i++)
         {
-            for (int j = 0; j < (gd[i]).Length; j++)
+            for (int j = 0; j < gd[i].Length; j++)
             {
-                if (((gd[i])[j]) == 1)
+                if (gd[i][j] == 1)
                 {
-                    UnityEngine.Object.Instantiate(gold, new Vector3((ix + 0.3f * j), (iy - 0.3f*i), gold.transform.position.z), gold.transform.rotation);
+                    Instantiate(gold, new Vector3(ix + 0.3f * j, iy - 0.3f*i, gold.transform.position.z), gold.transform.rotation);
                 }
             }
         }
@@ -394,7 +394,7 @@ public class MainSc_02 : MonoBehaviour {
     private void CreatMonClass()
     {
         int i = GetNum(MonClassPa[MonCount], MonQQ);
-        UnityEngine.Object.Instantiate(monsters[i], new Vector3(M_x, MainUi.P_y + GeyMonY(MonClass[i]), monsters[i].transform.position.z), monsters[i].transform.rotation);
+        Instantiate(monsters[i], new Vector3(M_x, MainUi.P_y + GeyMonY(MonClass[i]), monsters[i].transform.position.z), monsters[i].transform.rotation);
         MonCount++;
         if (MonCount > 9)
         {
@@ -404,7 +404,7 @@ public class MainSc_02 : MonoBehaviour {
     private void CreatFlyClass()
     {
         int i = GetNum(FlyClassPa[FlyCount], FlyQQ);
-        UnityEngine.Object.Instantiate(flyers[i], new Vector3(M_x, MainUi.P_y + GeyMonY(FlyClass[i]), flyers[i].transform.position.z), flyers[i].transform.rotation);
+        Instantiate(flyers[i], new Vector3(M_x, MainUi.P_y + GeyMonY(FlyClass[i]), flyers[i].transform.position.z), flyers[i].transform.rotation);
         FlyCount++;
         if (FlyCount > 9)
         {
@@ -414,12 +414,12 @@ public class MainSc_02 : MonoBehaviour {
     private void CreatLuzClass()
     {
         int u = UnityEngine.Random.Range(1,zhangai.Length);
-        UnityEngine.Object.Instantiate(zhangai[u], new Vector3(M_x, MainUi.P_y + 0.8f +GroundC[SenceNumber-1]+ LuZhang_Y[SenceNumber-1][u-1], zhangai[u-1].transform.position.z - 0.01f), zhangai[u].transform.rotation);
+        Instantiate(zhangai[u], new Vector3(M_x, MainUi.P_y + 0.8f +GroundC[SenceNumber-1]+ LuZhang_Y[SenceNumber-1][u-1], zhangai[u-1].transform.position.z - 0.01f), zhangai[u].transform.rotation);
     }
     private void CreatItemClass()
     {
         int u = UnityEngine.Random.Range(0, monsters.Length);
-        GameObject Obj = (GameObject)UnityEngine.Object.Instantiate(monsters[u], new Vector3(M_x, MainUi.P_y + GeyMonY(MonClass[u]), monsters[u].transform.position.z), monsters[u].transform.rotation);
+        GameObject Obj = (GameObject)Instantiate(monsters[u], new Vector3(M_x, MainUi.P_y + GeyMonY(MonClass[u]), monsters[u].transform.position.z), monsters[u].transform.rotation);
         Obj.AddComponent<CreatItem>();
     }
 
@@ -523,24 +523,24 @@ public class MainSc_02 : MonoBehaviour {
             if (MainInfro.Sence == 1)
             {
                 BossTou.SetSprite(162);
-                Boss = (GameObject)(Resources.Load("LangWang"));
+                Boss = (GameObject)Resources.Load("LangWang");
             }
             else if (MainInfro.Sence == 2)
             {
                 BossTou.SetSprite(172);
-                Boss = (GameObject)(Resources.Load("FengNiu"));
+                Boss = (GameObject)Resources.Load("FengNiu");
             }
             else if (MainInfro.Sence == 3)
             {
                 BossTou.SetSprite(164);
-                Boss = (GameObject)(Resources.Load("XiNiu"));
+                Boss = (GameObject)Resources.Load("XiNiu");
             }
             else if (MainInfro.Sence == 4)
             {
                 BossTou.SetSprite(163);
-                Boss = (GameObject)(Resources.Load("KongQue"));
+                Boss = (GameObject)Resources.Load("KongQue");
             }
-            BossObject = (GameObject)(UnityEngine.Object.Instantiate(Boss, new Vector3((count.x), 0, Boss.transform.position.z), Boss.transform.rotation));
+            BossObject = (GameObject)Instantiate(Boss, new Vector3(screenPos.x, 0, Boss.transform.position.z), Boss.transform.rotation);
         }
         else
         {
@@ -570,14 +570,14 @@ public class MainSc_02 : MonoBehaviour {
         }
         int x = SenceNumber+1;
         Debug.Log("SecneNumber||" + x);
-        G_L = (GameObject)(Resources.Load("sence"+x+"/G_L"));
+        G_L = (GameObject)Resources.Load("sence"+x+"/G_L");
 
-        G_R = (GameObject)(Resources.Load("sence" + x + "/G_R"));
-        G_Mi = (GameObject)(Resources.Load("sence" + x + "/G_mi"));
+        G_R = (GameObject)Resources.Load("sence" + x + "/G_R");
+        G_Mi = (GameObject)Resources.Load("sence" + x + "/G_mi");
         zhangai = new GameObject[3];
-        zhangai[0] = (GameObject)(Resources.Load("sence" + x + "/luzhang01"));
-        zhangai[1] = (GameObject)(Resources.Load("sence" + x + "/luzhang02"));
-        zhangai[2] = (GameObject)(Resources.Load("sence" + x + "/luzhang03"));
+        zhangai[0] = (GameObject)Resources.Load("sence" + x + "/luzhang01");
+        zhangai[1] = (GameObject)Resources.Load("sence" + x + "/luzhang02");
+        zhangai[2] = (GameObject)Resources.Load("sence" + x + "/luzhang03");
         //以上为场景地图的加载.
 
         cdate = G_L.GetComponent<tk2dSprite>().Collection;
@@ -653,37 +653,37 @@ public class MainSc_02 : MonoBehaviour {
 	}
     private void DateBase()
     {
-        MainLo = new int[(Array[(MainInfro.Custom - 1)]).Length];
-        for (int i = 0; i < (Array[(MainInfro.Custom - 1)]).Length; i++)
+        MainLo = new int[CustomData[MainInfro.Custom - 1].Length];
+        for (int i = 0; i < CustomData[MainInfro.Custom - 1].Length; i++)
         {
-            MainLo[i] = int.Parse((Array[(MainInfro.Custom - 1)])[i]);
+            MainLo[i] = int.Parse(CustomData[MainInfro.Custom - 1][i]);
         }
-        string[] t1 = Array1[MainInfro.Custom - 1][0].Split(","[0]);
-        string[] t2 = Array1[MainInfro.Custom - 1][1].Split(","[0]);
-        string[] t3 = Array1[MainInfro.Custom - 1][2].Split(","[0]);
-        string[] t4 = Array1[MainInfro.Custom - 1][3].Split(","[0]);
-        MonClass = new int[t1.Length];
-        for (int i = 0; i < t1.Length; i++)
+        string[] monClassText = MonsterData[MainInfro.Custom - 1][0].Split(","[0]);
+        string[] flyClassText = MonsterData[MainInfro.Custom - 1][1].Split(","[0]);
+        string[] monQQText = MonsterData[MainInfro.Custom - 1][2].Split(","[0]);
+        string[] flyQQText = MonsterData[MainInfro.Custom - 1][3].Split(","[0]);
+        MonClass = new int[monClassText.Length];
+        for (int i = 0; i < monClassText.Length; i++)
         {
-            MonClass[i] = int.Parse(t1[i]);
-        }
-
-        FlyClass = new int[t2.Length];
-        for (int i = 0; i < t2.Length; i++)
-        {
-            FlyClass[i] = int.Parse(t2[i]);
+            MonClass[i] = int.Parse(monClassText[i]);
         }
 
-        MonQQ = new int[t3.Length];
-        for (int i = 0; i < t3.Length; i++)
+        FlyClass = new int[flyClassText.Length];
+        for (int i = 0; i < flyClassText.Length; i++)
         {
-            MonQQ[i] = int.Parse(t3[i]);
+            FlyClass[i] = int.Parse(flyClassText[i]);
         }
 
-        FlyQQ = new int[t4.Length];
-        for (int i = 0; i < t4.Length; i++)
+        MonQQ = new int[monQQText.Length];
+        for (int i = 0; i < monQQText.Length; i++)
         {
-            FlyQQ[i] = int.Parse(t4[i]);
+            MonQQ[i] = int.Parse(monQQText[i]);
+        }
+
+        FlyQQ = new int[flyQQText.Length];
+        for (int i = 0; i < flyQQText.Length; i++)
+        {
+            FlyQQ[i] = int.Parse(flyQQText[i]);
         }
         MainUi.MaxCount = MainLo[10];
         MainUi.HardLv = MainLo[0];
@@ -703,17 +703,17 @@ public class MainSc_02 : MonoBehaviour {
 	{
 		TextAsset dataText = (TextAsset)Resources.Load("custom", typeof(TextAsset));
 		string[] rows = dataText.text.Split("\r"[0]);
-		Array = new string[rows.Length][];
+		CustomData = new string[rows.Length][];
 		for (int i = 0; i < rows.Length; i++)
 		{
-			Array[i] = rows[i].Split(","[0]);
+			CustomData[i] = rows[i].Split(","[0]);
 		}
-        TextAsset dataText1 = (TextAsset)Resources.Load("monster", typeof(TextAsset));
-        string[] rows1 = dataText1.text.Split("\r"[0]);
-        Array1 = new string[rows1.Length][];
-        for (int i = 0; i < rows1.Length; i++)
+        TextAsset monsterText = (TextAsset)Resources.Load("monster", typeof(TextAsset));
+        string[] monsterRows = monsterText.text.Split("\r"[0]);
+        MonsterData = new string[monsterRows.Length][];
+        for (int i = 0; i < monsterRows.Length; i++)
         {
-            Array1[i] = rows1[i].Split("|"[0]);
+            MonsterData[i] = monsterRows[i].Split("|"[0]);
         }
     }
 

@@ -46,7 +46,7 @@ public class MainSc05 : MonoBehaviour {
         Vector3 p = Camera.mainCamera.ScreenToWorldPoint(new Vector3(Screen.width, 0f, 0f));
         if (MainInfro.GameModel == MainValue.MODE_SHENGCUN)
         {
-            Object.Instantiate(Boss, new Vector3(p.x - 3.5f, 0f, Boss.transform.position.z), Boss.transform.rotation);
+            Instantiate(Boss, new Vector3(p.x - 3.5f, 0f, Boss.transform.position.z), Boss.transform.rotation);
         }
         LoclCount = (int)p.x + 1;       
         Micount = Random.Range(5, 7);
@@ -60,19 +60,19 @@ public class MainSc05 : MonoBehaviour {
         {
             if (FarAway == 0f)
             {
-                Object.Instantiate(G_R, new Vector3(MainUi.P_x, MainUi.P_y, G_R.transform.position.z), G_R.transform.rotation);
+                Instantiate(G_R, new Vector3(MainUi.P_x, MainUi.P_y, G_R.transform.position.z), G_R.transform.rotation);
                 FarAway++;
             }
             else if (FarAway == 1f)
             {
                 MainUi.P_y = Random.Range(-4, -2) / 2f;//地表平缓低于陷阱地面
-                Object.Instantiate(G_L,new Vector3(MainUi.P_x,MainUi.P_y,G_R.transform.position.z),G_R.transform.rotation);
+                Instantiate(G_L,new Vector3(MainUi.P_x,MainUi.P_y,G_R.transform.position.z),G_R.transform.rotation);
                 FarAway = 2f;
                 MainUi.NearLand = MainUi.P_x;
             }
             else
             {
-                Object.Instantiate(G_Mi, new Vector3(MainUi.P_x, MainUi.P_y, G_Mi.transform.position.z), G_Mi.transform.rotation);
+                Instantiate(G_Mi, new Vector3(MainUi.P_x, MainUi.P_y, G_Mi.transform.position.z), G_Mi.transform.rotation);
                 if (FarAway >= 0f)
                 {
                     FarAway = -1f;
@@ -110,7 +110,7 @@ public class MainSc05 : MonoBehaviour {
                 else
                 {
                     s_x = (Player_Sc.Pspeed * 50f+1.5f) * 2f;
-                    Object.Instantiate(zhangai[0], new Vector3(MainUi.P_x + 0.5f + s_x / 2f, Random.Range(-2.256222f, -1f), zhangai[0].transform.position.z), zhangai[0].transform.rotation);
+                    Instantiate(zhangai[0], new Vector3(MainUi.P_x + 0.5f + s_x / 2f, Random.Range(-2.256222f, -1f), zhangai[0].transform.position.z), zhangai[0].transform.rotation);
                 }
                 MainUi.P_x += s_x;//*50在地面移动
             }
@@ -143,11 +143,11 @@ public class MainSc05 : MonoBehaviour {
             int rnd1 = Random.Range(0, 10);
             if (rnd1 <= 5)
             {
-                Object.Instantiate(qianj, new Vector3(transform.position.x + 8f + px, py, -5f), qianj.transform.rotation);
+                Instantiate(qianj, new Vector3(transform.position.x + 8f + px, py, -5f), qianj.transform.rotation);
             }
             else
             {
-                Object.Instantiate(qianj1, new Vector3(transform.position.x + 8f + px, py, -5f), qianj.transform.rotation);
+                Instantiate(qianj1, new Vector3(transform.position.x + 8f + px, py, -5f), qianj.transform.rotation);
             }
         }
         else
@@ -179,23 +179,23 @@ public class MainSc05 : MonoBehaviour {
         {
             if (i <= 3)
             {
-                Object.Instantiate(gold, new Vector3(x += sy, cy += 0.3f, gold.transform.position.z), gold.transform.rotation);
+                Instantiate(gold, new Vector3(x += sy, cy += 0.3f, gold.transform.position.z), gold.transform.rotation);
                 if (i == 3)
                 {
-                    Object.Instantiate(gold, new Vector3(x + 0.15f, cy + 0.15f, gold.transform.position.z), gold.transform.rotation);
+                    Instantiate(gold, new Vector3(x + 0.15f, cy + 0.15f, gold.transform.position.z), gold.transform.rotation);
                 }
             }
             else if (i <= 6)
             {
-                Object.Instantiate(gold, new Vector3(x += sy, cy, gold.transform.position.z), gold.transform.rotation);
+                Instantiate(gold, new Vector3(x += sy, cy, gold.transform.position.z), gold.transform.rotation);
                 if (i < 6)
                 {
-                    Object.Instantiate(gold, new Vector3(x + 0.15f, cy + 0.15f, gold.transform.position.z), gold.transform.rotation);
+                    Instantiate(gold, new Vector3(x + 0.15f, cy + 0.15f, gold.transform.position.z), gold.transform.rotation);
                 }
             }
             else if (i <= 9)
             {
-                Object.Instantiate(gold, new Vector3(x += sy, cy -= 0.3f, gold.transform.position.z), gold.transform.rotation);
+                Instantiate(gold, new Vector3(x += sy, cy -= 0.3f, gold.transform.position.z), gold.transform.rotation);
             }
         }
     }
@@ -211,7 +211,7 @@ public class MainSc05 : MonoBehaviour {
         {
             if (Player_Sc.isFireRun)
             {
-                Object.Instantiate(gold, new Vector3(x += 0.4f, cy, gold.transform.position.z), gold.transform.rotation);
+                Instantiate(gold, new Vector3(x += 0.4f, cy, gold.transform.position.z), gold.transform.rotation);
             }
         }
     }
@@ -227,11 +227,11 @@ public class MainSc05 : MonoBehaviour {
                 float rnd = Random.Range(0, 10);
                 if (rnd < 5)
                 {
-                    Object.Instantiate(qianj_m, new Vector3(M_x, MainUi.P_y + Random.Range(0.8f, 1.6f), 1f), qianj_m.transform.rotation);
+                    Instantiate(qianj_m, new Vector3(M_x, MainUi.P_y + Random.Range(0.8f, 1.6f), 1f), qianj_m.transform.rotation);
                 }
                 else
                 {
-                    Object.Instantiate(qianj_m1, new Vector3(M_x, MainUi.P_y + Random.Range(0.8f, 1.6f), 1f), qianj_m.transform.rotation);
+                    Instantiate(qianj_m1, new Vector3(M_x, MainUi.P_y + Random.Range(0.8f, 1.6f), 1f), qianj_m.transform.rotation);
                 }
             }
 
@@ -242,11 +242,11 @@ public class MainSc05 : MonoBehaviour {
                     int rnd = Monster[MonCount];
                     if (rnd < (7 - MainUi.HardLv / 3))
                     {
-                        Object.Instantiate(en_lr, new Vector3(M_x, MainUi.P_y + 1.3f, en_lr.transform.position.z), en_lr.transform.rotation);
+                        Instantiate(en_lr, new Vector3(M_x, MainUi.P_y + 1.3f, en_lr.transform.position.z), en_lr.transform.rotation);
                     }
                     else
                     {
-                        Object.Instantiate(en_yz, new Vector3(M_x, MainUi.P_y + 0.6f, en_yz.transform.position.z), en_yz.transform.rotation);
+                        Instantiate(en_yz, new Vector3(M_x, MainUi.P_y + 0.6f, en_yz.transform.position.z), en_yz.transform.rotation);
                     }
 
                     MonCount++;
@@ -263,7 +263,7 @@ public class MainSc05 : MonoBehaviour {
                     if (GrandFar >= (3 - MainUi.HardLv/5))
                     {
                         int rnd = Random.Range(1, zhangai.Length);
-                        Object.Instantiate(zhangai[rnd], new Vector3(M_x, MainUi.P_y + 0.6f, zhangai[rnd].transform.position.z), zhangai[rnd].transform.rotation);
+                        Instantiate(zhangai[rnd], new Vector3(M_x, MainUi.P_y + 0.6f, zhangai[rnd].transform.position.z), zhangai[rnd].transform.rotation);
                         GrandFar = 0;
                     }
                     else
@@ -277,7 +277,7 @@ public class MainSc05 : MonoBehaviour {
                     if (ItemCount >= isItem)
                     {
                         int rnd = Random.Range(0, Item.Length);
-                        Object.Instantiate(Item[rnd], new Vector3(M_x, MainUi.P_y + 2f, Item[rnd].transform.position.z), Item[rnd].transform.rotation);
+                        Instantiate(Item[rnd], new Vector3(M_x, MainUi.P_y + 2f, Item[rnd].transform.position.z), Item[rnd].transform.rotation);
                         ItemCount = 0;
                         isItem = 4 - MainUi.HardLv/5 + Random.Range(0,4-MainInfro.ItemLv/3);
                     }
@@ -290,7 +290,7 @@ public class MainSc05 : MonoBehaviour {
 
                 if ((Tycount[StageCount] <= (1 + MainUi.HardLv / 3)) && !MainUi.isNoEnmy && MainUi.isGameStar)
                 {
-                    Object.Instantiate(en_ty, new Vector3(M_x, MainUi.P_y + Random.Range(1f, 2.5f), en_ty.transform.position.z), en_ty.transform.rotation);
+                    Instantiate(en_ty, new Vector3(M_x, MainUi.P_y + Random.Range(1f, 2.5f), en_ty.transform.position.z), en_ty.transform.rotation);
                 }
                 M_x += 1f;
             }
@@ -305,15 +305,15 @@ public class MainSc05 : MonoBehaviour {
                     int rnd = Monster[MonCount];
                     if (rnd < 4)
                     {
-                        Object.Instantiate(en_lr, new Vector3(M_x, MainUi.P_y + 1.3f, en_lr.transform.position.z), en_lr.transform.rotation);
+                        Instantiate(en_lr, new Vector3(M_x, MainUi.P_y + 1.3f, en_lr.transform.position.z), en_lr.transform.rotation);
                     }
                     else if (rnd >= 3 && rnd < 8)
                     {
-                        Object.Instantiate(en_yz, new Vector3(M_x, MainUi.P_y + 0.6f, en_yz.transform.position.z), en_yz.transform.rotation);
+                        Instantiate(en_yz, new Vector3(M_x, MainUi.P_y + 0.6f, en_yz.transform.position.z), en_yz.transform.rotation);
                     }
                     else
                     {
-                        Object.Instantiate(en_ty, new Vector3(M_x, MainUi.P_y + Random.Range(1f, 2.5f), en_ty.transform.position.z), en_ty.transform.rotation);
+                        Instantiate(en_ty, new Vector3(M_x, MainUi.P_y + Random.Range(1f, 2.5f), en_ty.transform.position.z), en_ty.transform.rotation);
                     }
 
                     MonCount++;
