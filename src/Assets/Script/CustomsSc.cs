@@ -1,6 +1,6 @@
 using UnityEngine;
 public class CustomsSc : MonoBehaviour {
-	private int whatButton;
+	private int nextSence;
 	private AsyncOperation async = null; 
 	public enum Style
 	{
@@ -28,8 +28,8 @@ public class CustomsSc : MonoBehaviour {
 		{
 			MainInfro.GameModel=MainValue.MODE_SHENGCUN;
 		}
-		whatButton=MainInfro.NextSence();
-		MainInfro.Sence=whatButton;
+		nextSence=MainInfro.NextSence();
+		MainInfro.Sence=nextSence;
 		MainUi.HardLv=1;
 		Preload.SetActive(true);
 		gameObject.SetActive(false);

@@ -3,9 +3,9 @@ using UnityEngine;
 public class MainSc_02 : MonoBehaviour {
 	private int Micount;
     private int GroundCC;
-	private float[] GroundC = new float[4]{-0.43f,-0.43f,-0.43f,-0.2f};
-    private float[][] LuZhang_Y = new float[4][] { new float[2]{ 0.05f,0.1f}, new float[2] { -0.1f,0.1f}, new float[2] { 0f, 0f }, new float[2]{ 0.075f, 0.055f} };
-    private float[][] GroundLong = new float[4][] { new float[3] { 2.05f, 1.2f, 1.3f }, new float[3] { 2.1f, 1f, 1.2f }, new float[3] { 1.8f, 0.85f, 1.13f }, new float[3] { 3.85f, 2.1f, 2.1f } };
+	private float[] GroundC = new float[]{-0.43f,-0.43f,-0.43f,-0.2f};
+    private float[][] LuZhang_Y = new float[][] { new float[]{ 0.05f,0.1f}, new float[] { -0.1f,0.1f}, new float[] { 0f, 0f }, new float[]{ 0.075f, 0.055f} };
+    private float[][] GroundLong = new float[][] { new float[] { 2.05f, 1.2f, 1.3f }, new float[] { 2.1f, 1f, 1.2f }, new float[] { 1.8f, 0.85f, 1.13f }, new float[] { 3.85f, 2.1f, 2.1f } };
     private GameObject G_Mi;
 	private GameObject G_L;
 	private GameObject G_R;
