@@ -2,6 +2,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -26,6 +27,9 @@ public static class Game
 
 	// A saved clock value (the scripts' whole seconds of DateTime ticks) the given seconds from now.
 	public static string In(string key, int seconds) { return key + "=" + (int)(DateTime.Now.AddSeconds(seconds).Ticks / 10000000); }
+
+	// The stand-in's Random from here on, as a given seed draws it.
+	public static void Seed(int seed) { typeof(UnityEngine.Random).GetField("rng", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, new System.Random(seed)); }
 
 	public static string Text(string name) { return Host.Find(name).GetComponent<UILabel>().text; }
 

@@ -158,7 +158,7 @@ public class RunEndTests
 	public void EndOfRunContinueReviveRetryAndBack()
 	{
 		// (seeded: under this seed the run earns a star, which Continue must save)
-		typeof(UnityEngine.Random).GetField("rng", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, new System.Random(1));
+		Seed(1);
 		// Level 9 run to its end: no pause over the results; Continue saves stars and rewards, opens the next level and shows the results
 		var o = Log();
 		Level(new[] { "unlocknum=9", "prehp=30" }, "Bu_Game_Begin", "cub8");
@@ -321,7 +321,7 @@ public class RunEndTests
 	public void OlderBuildersLayGroundCoinsAndMonstersAhead()
 	{
 		// (seeded: under this seed each builder lays coins in its 200 steps)
-		typeof(UnityEngine.Random).GetField("rng", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, new System.Random(1));
+		Seed(1);
 		bool drift = false;
 		foreach (Type type in new[] { typeof(Main_Sc), typeof(MainSc03), typeof(MainSc04), typeof(MainSc05) })
 		{

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 using static Game;
@@ -78,7 +77,7 @@ public class RunTests
 		Host.Frames(2);
 		Assert.False(MainUi.intence.MusicPlayer.isPlaying);
 		// level 33 (difficulty 4) played past 200: the ground steps between its three heights (this seed steps up first), the speed rises to 3
-		typeof(UnityEngine.Random).GetField("rng", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, new System.Random(1));
+		Seed(1);
 		Enter("cub2", "unlocknum=33", "prehp=50");
 		var heights = new HashSet<float>();
 		for (int i = 0; i < 2500 && MainUi.Miter <= 200; i++)
