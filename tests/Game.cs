@@ -28,8 +28,9 @@ public static class Game
 	// A saved clock value (the scripts' whole seconds of DateTime ticks) the given seconds from now.
 	public static string In(string key, int seconds) { return key + "=" + (int)(DateTime.Now.AddSeconds(seconds).Ticks / 10000000); }
 
-	// The stand-in's Random from here on, as a given seed draws it.
-	public static void Seed(int seed) { typeof(UnityEngine.Random).GetField("rng", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, new System.Random(seed)); }
+	// The stand-in's Random from here on, as a given seed draws it. Each test class's constructor sets the default before every case, whatever ran before it:
+	// under it every case takes its whole path (the level-9 run earns a star, each older builder lays coins, the wizard has no dart to spend at W).
+	public static void Seed(int seed = 4) { typeof(UnityEngine.Random).GetField("rng", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, new System.Random(seed)); }
 
 	public static string Text(string name) { return Host.Find(name).GetComponent<UILabel>().text; }
 

@@ -7,6 +7,8 @@ using static Game;
 
 public class MenuFlowTests
 {
+	public MenuFlowTests() { Seed(); }
+
 	// Runs the game until the named object shows (a minute of game time at most)
 	static void Until(string name)
 	{

@@ -6,6 +6,8 @@ using static Game;
 
 public class MenuTests
 {
+	public MenuTests() { Seed(); }
+
 	[Fact]
 	public void MenuShowsTheSaveAndTheNextStartWhatWasSaved()
 	{

@@ -11,6 +11,8 @@ using Object = UnityEngine.Object;
 
 public class RunEndTests
 {
+	public RunEndTests() { Seed(); }
+
 	static GameObject Clone(string name) { return Host.Find(name + "(Clone)"); }
 
 	// From the title to a level, as a player goes: the clicks after BeginButton, then the frames of the load (the scene not yet started)
@@ -157,8 +159,6 @@ public class RunEndTests
 	[Fact]
 	public void EndOfRunContinueReviveRetryAndBack()
 	{
-		// (seeded: under this seed the run earns a star, which Continue must save)
-		Seed(1);
 		// Level 9 run to its end: no pause over the results; Continue saves stars and rewards, opens the next level and shows the results
 		var o = Log();
 		Level(new[] { "unlocknum=9", "prehp=30" }, "Bu_Game_Begin", "cub8");
@@ -320,8 +320,6 @@ public class RunEndTests
 	[Fact]
 	public void OlderBuildersLayGroundCoinsAndMonstersAhead()
 	{
-		// (seeded: under this seed each builder lays coins in its 200 steps)
-		Seed(1);
 		bool drift = false;
 		foreach (Type type in new[] { typeof(Main_Sc), typeof(MainSc03), typeof(MainSc04), typeof(MainSc05) })
 		{

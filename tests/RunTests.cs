@@ -8,6 +8,8 @@ using Object = UnityEngine.Object;
 
 public class RunTests
 {
+	public RunTests() { Seed(); }
+
 	// From the title through the level select into a level's run, as a player goes.
 	static GameObject Enter(string cub, params string[] save)
 	{
